@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component, usable only as a marker in a scene.
+/// </summary>
+public class _Init_3_Load_MainScene : MonoBehaviour
+{
+}
