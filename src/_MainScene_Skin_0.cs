@@ -367,8 +367,8 @@ public class _MainScene_Skin_0 : MonoBehaviour
                 _Singleton<_Data>._Instance._OpenSkin_Player(index_touch);
                 // Forces the hint marks to be recomputed now that a skin became owned.
                 index_selected_Player = -1;
-                int indexRange = Slot_Player.listButton.Count;
-                for (int i = 0; i < indexRange; i++)
+                int indexRange_Open = Slot_Player.listButton.Count;
+                for (int i = 0; i < indexRange_Open; i++)
                 {
                     Slot_Player.listButton[i]._InitSetting();
                     if (Slot_Player.listButton[i].index_Image == index_touch)

@@ -1,0 +1,26 @@
+// Jobs 1 (intro) and 2 (main screen).
+using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class IntroTests : Game
+{
+	[Fact]
+	public void FirstLaunchShowsTheSlidesThenLoadsTheMainScreen_LaterLaunchesSkipThem()
+	{
+		Player.Wait(0.5f);
+		float alpha = Get<Image>("Image_Intro_1_Top").color.a;
+		Assert.InRange(alpha, 0.3f, 0.7f);
+		Assert.Null(Find("Canvas/MainScene"));
+		Home();
+		Assert.Contains("image 0", Player.Show("Value_HoldStar"));
+
+		Launch();
+		Player.Wait(0.5f);
+		Assert.Equal(0f, Get<Image>("Image_Intro_1_Top").color.a);
+		Assert.True(Get<Image>("Text_Loading").enabled);
+		Player.Wait(2);
+		Assert.NotNull(Find("Canvas/MainScene"));
+	}
+}
