@@ -354,12 +354,16 @@ public static class Scene_2_Main
 
 		Image title = Pic("Title", buttons, 800, 300, 0, 380, null, typeof(_Title));
 		var titleImage = title.GetComponent<_Title>();
-		titleImage.Type = _Image.Type_Skin.Language;
+		titleImage.Type = _Image.Type_Skin.Stage;
 		titleImage.Prefabs_Sprite = new Sprite[Languages.Length * Stages.Length];
 		for (int l = 0; l < Languages.Length; l++)
 			for (int s = 0; s < Stages.Length; s++)
 				titleImage.Prefabs_Sprite[l * Stages.Length + s] = Sprite("Title_" + Languages[l] + "_" + Stages[s], 800, 300);
 		title.sprite = titleImage.Prefabs_Sprite[Stages.Length];
+		// A second _Title in the language list, so the title follows both the stage and the language.
+		var titleLanguage = title.gameObject.AddComponent<_Title>();
+		titleLanguage.Type = _Image.Type_Skin.Language;
+		titleLanguage.Prefabs_Sprite = titleImage.Prefabs_Sprite;
 
 		m.Button_Skin = Btn("Button_Skin", buttons, 200, 200, -300, -420);
 		m.ExclamationMark = Pic("ExclamationMark", m.Button_Skin.transform, 60, 60, 80, 80, null, typeof(_ExcMark_Blink));

@@ -1,6 +1,7 @@
 // Stands in for Google Play Games (GooglePlayGames.PlayGamesPlatform and
 // GooglePlayGames.BasicApi.PlayGamesClientConfiguration): as the active Social platform it signs in
-// a local player (on a later frame, succeeding when the network is reachable), keeps the best score
+// a local player (on a later frame, succeeding when the network is reachable, and printing
+// `sign-in: local player`), keeps the best score
 // reported per board, and ShowLeaderboardUI prints `leaderboard: <id> best <score>` (`best none`
 // before any score).
 using System;
@@ -85,6 +86,7 @@ namespace GooglePlayGames
 			{
 				Player.Later(() =>
 				{
+					if (Player.Online && !authenticated) Player.Print("sign-in: local player");
 					if (Player.Online) authenticated = true;
 					callback(Player.Online);
 				});

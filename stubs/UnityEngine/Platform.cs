@@ -65,6 +65,8 @@ namespace UnityEngine
 			string[] p = s.ToLowerInvariant().Split('x');
 			if (p.Length == 2 && int.TryParse(p[0], out int a) && int.TryParse(p[1], out int b)) { w = a; h = b; }
 		}
+		// A reset (StandIn.Player.Reset) reads SCREEN_SIZE again, as a new start of the phone would.
+		internal static void Reset() { w = h = 0; }
 		public static int width { get { Read(); return w; } }
 		public static int height { get { Read(); return h; } }
 	}

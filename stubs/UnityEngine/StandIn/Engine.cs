@@ -274,8 +274,16 @@ namespace StandIn
 
 		static bool Serialized(FieldInfo f)
 		{
-			if (f.IsInitOnly || f.IsNotSerialized) return false;
+			if (f.IsInitOnly || f.IsNotSerialized || !CanSerialize(f.FieldType)) return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+		}
+
+		static bool CanSerialize(Type t)
+		{
+			if (t.IsArray) return CanSerialize(t.GetElementType());
+			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && CanSerialize(t.GetGenericArguments()[0]);
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+				|| t.IsValueType && t.Assembly == engineAssembly || !t.IsValueType && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		static object Copy(object value, Type type, Dictionary<Object, Object> map, bool shallow)

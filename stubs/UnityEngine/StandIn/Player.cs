@@ -65,6 +65,7 @@ namespace StandIn
 		{
 			Engine.Reset();
 			Application.Reset();
+			Screen.Reset();
 			PlayerPrefs.Reset();
 			AudioSource.Reset();
 			ParticleSystem.Reset();
@@ -215,7 +216,8 @@ namespace StandIn
 		static void Move(int id, Vector2 at)
 		{
 			SetFinger(id, at, TouchPhase.Moved);
-			if (!pointers.TryGetValue(id, out Pointer p)) return;
+			// As on the device, a finger that has not moved sends no drag.
+			if (!pointers.TryGetValue(id, out Pointer p) || at == p.data.position) return;
 			p.data.delta = at - p.data.position;
 			p.data.position = at;
 			Each<IDragHandler>(p.drag, h => h.OnDrag(p.data));
