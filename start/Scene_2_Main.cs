@@ -447,7 +447,8 @@ public static class Scene_2_Main
 		var pause = go.GetComponent<_Game_Menu_Pause>();
 		pause.Enable_Destroy = true;
 		pause.OutSide = Btn("OutSide", go.transform, W, H, 0, 0);
-		pause.InSide = Ui("InSide", go.transform, 700, 600, 0, 0, typeof(Image));
+		// Above the centre, so that the centre of OutSide stays free to tap.
+		pause.InSide = Ui("InSide", go.transform, 700, 600, 0, 400, typeof(Image));
 		pause.Button_Continue = Btn("Button_Continue", pause.InSide.transform, 400, 150, 0, 100);
 		pause.Button_GoToMain = Btn("Button_GoToMain", pause.InSide.transform, 400, 150, 0, -150);
 		pause.sprite_Countdonw_3 = Sprite("Countdown_3", 200, 250);

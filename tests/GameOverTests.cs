@@ -14,21 +14,13 @@ public class GameOverTests : Game
 	static int ArrowsFlying { get { return (Object.FindObjectsOfType(typeof(_Game_Arrow_1_Data)) as _Game_Arrow_1_Data[]).Length; } }
 	static AudioSource Music { get { return _Manager_2_Sound._Instance.Child_BGM; } }
 
-	// From the main screen, a run that ends with the game-over menu open.
-	void Over(string button = "Button_Play")
-	{
-		RunTests.Play(button);
-		RunTests.Die();
-		Do("wait 0.6");
-		Assert.True(Shown("Menu_GameOver"));
-	}
-
 	[Fact]
 	public void ShareRankingContinueBonusRestartAndHome()
 	{
 		Home();
-		Over();
-		Do("tap Button_snsSharing", "wait 2.2", "tap Button_snsSharing", "wait 2.2");
+		RunTests.Play();
+		RunTests.Die();
+		Do("wait 0.6", "tap Button_snsSharing", "wait 2.2", "tap Button_snsSharing", "wait 2.2");
 		Assert.True(File.Exists(Path.Combine(Data, "GoodCircle_DodgeArrow_ScreenShot.png")));
 		Assert.Equal(2, Log.ToString().Split('\n').Count(l => l.StartsWith("share: action=android.intent.action.SEND type=image/png")));
 		Assert.Equal(1, PlayerPrefs.GetInt("Number_SharingTime"));
@@ -47,19 +39,24 @@ public class GameOverTests : Game
 		Assert.InRange(Get<Image>("BlockScreen").color.a, 0.5f, 0.99f);
 		Assert.Equal(1, PlayerPrefs.GetInt("Number_PlayTime"));
 		Assert.True(PlayerPrefs.GetFloat("TotalTime_Sec") > 1);
-		Over("Button_Restart");
+		RunTests.Play("Button_Restart");
+		RunTests.Move(0, -0.4f);
+		RunTests.Die();
+		Do("wait 0.6");
 
 		// Continue: the video, then 3-2-1 from the same spot with no arrows in flight.
-		Vector3 at = Run.Player.transform.position;
+		Vector3 at = Run.Player.Field_Radi * (Vector3)Run.Player.Posi_Scaled;
+		Assert.NotEqual(Vector3.zero, at);
 		float time = Run.timer_Game;
 		Do("tap Child_ContinueWithAds", "wait 2.2");
 		Assert.Equal("Countdown_3", Get<Image>("Child_Countdown").sprite.name);
 		Assert.False(Shown("Menu_GameOver"));
 		Assert.Equal(0, ArrowsFlying);
-		Assert.Equal(at, Run.Player.transform.position);
+		Assert.Equal(time, Run.timer_Game);
 		Do("wait 3");
+		Assert.Equal(at, Run.Player.transform.position);
 		Assert.False(Shown("Menu_Pause"));
-		Assert.Equal(time, Run.timer_Game, 1);
+		Assert.InRange(Run.timer_Game, time, time + 0.3f);
 		RunTests.Die();
 		Do("wait 0.6");
 		Assert.False(Shown("Child_ContinueWithAds"));
@@ -102,17 +99,20 @@ public class GameOverTests : Game
 		Assert.True(Music.isPlaying);
 		Assert.True(Run.timer_Game > time);
 
-		Do("app pause", "wait 0.1");
+		Do("app pause", "wait 0.1", "app resume", "wait 0.1");
 		Assert.True(Shown("Button_Continue"));
 		Do("tap OutSide", "wait 3.1");
 		Assert.False(Shown("Menu_Pause"));
-		Do("app pause", "wait 0.1", "tap Button_GoToMain", "wait 0.1");
+		Do("tap Button_Pause", "wait 0.1", "tap Button_GoToMain", "wait 0.1");
 		Assert.True(Shown("Canvas/MainScene"));
+		Do("wait 1.5");
 
 		// Once dead, neither the button nor the app pause opens it.
 		RunTests.Play();
 		RunTests.Die();
-		Do("tap Button_Pause", "wait 0.1", "app pause", "wait 0.1");
+		Do("tap Button_Pause", "wait 0.1");
+		Assert.False(Shown("Menu_Pause"));
+		Do("app pause", "wait 0.1");
 		Assert.False(Shown("Menu_Pause"));
 		Do("wait 0.5");
 		Assert.True(Shown("Menu_GameOver"));

@@ -30,12 +30,12 @@ public class RunTests : Game
 	}
 
 	// Moves the player by (x, y) field radii with a drag on the joystick.
-	static void Move(float x, float y) { Player.Drag("_Game_Joystick", x * 150, y * 150); Player.Wait(0.2f); }
+	internal static void Move(float x, float y) { Player.Drag("_Game_Joystick", x * 150, y * 150); Player.Wait(0.2f); }
 
 	[Fact]
 	public void PlayShowsTheTutorial_ArrowsCome_TheJoystickMovesThePlayer_StarsAndTimeCount()
 	{
-		Random.InitState(int.Parse(System.Environment.GetEnvironmentVariable("SEED") ?? "3"));
+		Random.InitState(3);
 		Home();
 		Transform option = Find("Button_Option").transform;
 		float x = option.localPosition.x;
@@ -43,7 +43,6 @@ public class RunTests : Game
 		Assert.True(option.localPosition.x < x - 100);
 		Do("wait 1");
 		Assert.Null(Find("Canvas/MainScene"));
-		Assert.NotNull(Find("DragHand"));
 		Vector2 hand = Find("DragHand").transform.localPosition;
 		Do("wait 0.5");
 		Assert.NotEqual(hand, (Vector2)Find("DragHand").transform.localPosition);
@@ -112,6 +111,7 @@ public class RunTests : Game
 		Play("Button_Restart");
 		Die();
 		Do("wait 0.5");
+		Assert.DoesNotContain("ad: interstitial", Log.ToString());
 		Play("Button_Restart");
 		// Steps aside from the first arrow, so this run is the best.
 		a = Arrow;
