@@ -60,7 +60,8 @@ public class GameOverTests : Game
 		RunTests.Die();
 		Do("wait 0.6");
 		Assert.False(Shown("Child_ContinueWithAds"));
-		int x = int.Parse(Find("Child_BonusWithAds").transform.Cast<Transform>().Single(c => c.gameObject.activeSelf).name.Substring(7));
+		Transform bonus = Find("Child_BonusWithAds").transform;
+		int x = int.Parse(Enumerable.Range(0, bonus.childCount).Select(bonus.GetChild).Single(c => c.gameObject.activeSelf).name.Substring(7));
 
 		// Bonus: the run's stars (here set to 2) once more for each step above one.
 		_Game_Manager_3_Item._Instance._Number_getStar = 2;

@@ -1,4 +1,4 @@
-// Jobs 1 (intro) and 2 (main screen).
+// Job 1 (intro), and the main screen's buttons.
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
@@ -22,5 +22,15 @@ public class IntroTests : Game
 		Assert.True(Get<Image>("Text_Loading").enabled);
 		Player.Wait(2);
 		Assert.NotNull(Find("Canvas/MainScene"));
+	}
+
+	[Fact]
+	public void AFingerThatSlidesOffAButtonBeforeLiftingIsNoTap()
+	{
+		Home();
+		Do("drag Button_Option 400 0", "wait 0.5");
+		Assert.Null(Find("_MainScene_Menu_Option"));
+		Do("drag Button_Option 20 0", "wait 0.5");
+		Assert.NotNull(Find("_MainScene_Menu_Option"));
 	}
 }

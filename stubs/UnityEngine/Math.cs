@@ -282,9 +282,8 @@ namespace UnityEngine
 			this.size = size;
 		}
 
-		public Vector3 extents { get { return size * 0.5f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
+		public Vector3 min { get { return center - size * 0.5f; } }
+		public Vector3 max { get { return center + size * 0.5f; } }
 
 		// Overlapping or touching on every axis.
 		public bool Intersects(Bounds other)
@@ -292,46 +291,17 @@ namespace UnityEngine
 			Vector3 a0 = min, a1 = max, b0 = other.min, b1 = other.max;
 			return a0.x <= b1.x && a1.x >= b0.x && a0.y <= b1.y && a1.y >= b0.y && a0.z <= b1.z && a1.z >= b0.z;
 		}
-
-		public bool Contains(Vector3 point)
-		{
-			Vector3 a0 = min, a1 = max;
-			return point.x >= a0.x && point.x <= a1.x && point.y >= a0.y && point.y <= a1.y && point.z >= a0.z && point.z <= a1.z;
-		}
 	}
 
 	public static class Mathf
 	{
-		public const float PI = (float)System.Math.PI;
-		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
-
 		public static float Abs(float f) { return System.Math.Abs(f); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static float Sqrt(float f) { return (float)System.Math.Sqrt(f); }
-		public static float Sin(float f) { return (float)System.Math.Sin(f); }
-		public static float Cos(float f) { return (float)System.Math.Cos(f); }
 		public static float Atan(float f) { return (float)System.Math.Atan(f); }
-		public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
-
-		public static float Clamp(float value, float min, float max)
-		{
-			if (value < min) return min;
-			if (value > max) return max;
-			return value;
-		}
-
-		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 
 		// From a to b by t, with t held to [0, 1].
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-
-		// Equal up to float rounding.
-		public static bool Approximately(float a, float b)
-		{
-			return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
-		}
+		public static float Lerp(float a, float b, float t) { return a + (b - a) * Max(0f, Min(1f, t)); }
 
 		// How the maths types print their components.
 		internal static string Format(float f, string format = "F1")

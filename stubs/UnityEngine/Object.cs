@@ -42,7 +42,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position, rotation); }
 
 		public static Object[] FindObjectsOfType(Type type) { return (Object[])Engine.FindComponents(type, false); }
-		public static T FindObjectOfType<T>() where T : Object { var all = Engine.FindComponents(typeof(T), false); return all.Length > 0 ? (T)all.GetValue(0) : null; }
 	}
 
 	public sealed class GameObject : Object
@@ -110,12 +109,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public T[] GetComponents<T>()
-		{
-			var list = new List<T>();
-			foreach (Component c in components) if (!c.destroyed && c is T x) list.Add(x);
-			return list.ToArray();
-		}
 
 		public static GameObject Find(string name) { return Engine.FindObject(name, true); }
 	}
@@ -131,7 +124,6 @@ namespace UnityEngine
 		public bool CompareTag(string value) { return go.CompareTag(value); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -186,7 +178,6 @@ namespace UnityEngine
 		public WaitForSecondsRealtime(float time) { seconds = time; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{

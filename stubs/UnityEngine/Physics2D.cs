@@ -8,9 +8,7 @@ namespace UnityEngine
 	public abstract class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
-
-		internal Vector3 Center { get { return transform.TransformPoint(offset); } }
+		internal Vector3 Center { get { return transform.position; } }
 		internal abstract Bounds WorldBounds(Vector3 shift);
 		public Bounds bounds { get { return WorldBounds(Vector3.zero); } }
 		internal bool Live { get { return !destroyed && isActiveAndEnabled && !gameObject.IsAsset; } }
@@ -67,7 +65,7 @@ namespace UnityEngine
 			float x1 = float.MaxValue, y1 = float.MaxValue, x2 = float.MinValue, y2 = float.MinValue;
 			foreach (Vector2 p in points)
 			{
-				Vector3 w = transform.TransformPoint(p + offset) + shift;
+				Vector3 w = transform.TransformPoint(p) + shift;
 				x1 = Mathf.Min(x1, w.x); y1 = Mathf.Min(y1, w.y); x2 = Mathf.Max(x2, w.x); y2 = Mathf.Max(y2, w.y);
 			}
 			return new Bounds(new Vector3((x1 + x2) / 2, (y1 + y2) / 2, 0), new Vector3(x2 - x1, y2 - y1, 0));
@@ -108,7 +106,7 @@ namespace UnityEngine
 			for (int i = 0; i < 4; i++)
 			{
 				var corner = new Vector2((i % 2 == 0 ? -0.5f : 0.5f) * size.x, (i < 2 ? -0.5f : 0.5f) * size.y);
-				Vector3 w = c.transform.TransformPoint(corner + c.offset) + shift;
+				Vector3 w = c.transform.TransformPoint(corner) + shift;
 				x1 = Mathf.Min(x1, w.x); y1 = Mathf.Min(y1, w.y); x2 = Mathf.Max(x2, w.x); y2 = Mathf.Max(y2, w.y);
 			}
 			return new Bounds(new Vector3((x1 + x2) / 2, (y1 + y2) / 2, 0), new Vector3(x2 - x1, y2 - y1, 0));

@@ -15,19 +15,13 @@ namespace UnityEngine
 		public static float deltaTime { get { return Engine.inFixed ? fixedDeltaTime : deltaTimeNow; } }
 		public static float unscaledDeltaTime { get { return 1f / 60f; } }
 		public static float fixedDeltaTime { get { return 0.02f; } set { } }
-		public static float time { get { return (float)Engine.time; } }
-		public static float unscaledTime { get { return (float)Engine.unscaledTime; } }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
-		public TouchPhase phase;
 	}
 
 	public static class Input
@@ -38,19 +32,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static int touchCount { get { return fingers.Count; } }
 		public static Touch[] touches { get { return new List<Touch>(fingers.Values).ToArray(); } }
-		public static Touch GetTouch(int index) { return touches[index]; }
-
-		internal static void EndFrame()
-		{
-			down.Clear();
-			foreach (int id in new List<int>(fingers.Keys))
-			{
-				Touch t = fingers[id];
-				t.phase = TouchPhase.Stationary;
-				t.deltaPosition = Vector2.zero;
-				fingers[id] = t;
-			}
-		}
+		internal static void EndFrame() { down.Clear(); }
 	}
 
 	public static class Screen
@@ -71,16 +53,14 @@ namespace UnityEngine
 		public static int height { get { Read(); return h; } }
 	}
 
-	public enum SystemLanguage { Chinese = 6, English = 10, French = 14, Japanese = 22, Korean = 23, Unknown = 42, ChineseSimplified = 40, ChineseTraditional = 41 }
+	public enum SystemLanguage { English = 10, French = 14, Japanese = 22, Korean = 23, ChineseSimplified = 40, ChineseTraditional = 41 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum RuntimePlatform { Android = 11, IPhonePlayer = 8 }
 
 	public static class Application
 	{
 		internal static string dataPath;
 		public static int targetFrameRate { get; set; }
 		public static bool isEditor { get { return false; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static event Action lowMemory;
 
 		public static string persistentDataPath
@@ -190,8 +170,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) { Player.Print(Convert.ToString(message, CultureInfo.InvariantCulture)); }
-		public static void LogWarning(object message) { Player.Print("warning: " + message); }
 		public static void LogError(object message) { Player.Error(Convert.ToString(message, CultureInfo.InvariantCulture)); }
 	}
 

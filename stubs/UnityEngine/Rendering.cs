@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal byte[] rgba;
 
 		public Texture2D(int width, int height) { Resize(width, height); }
-		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 
 		public int width { get { return w; } }
 		public int height { get { return h; } }
@@ -52,22 +51,17 @@ namespace UnityEngine
 				}
 			return b.Save();
 		}
-
-		public void Apply() { }
 	}
-
-	public enum TextureFormat { RGBA32 = 4, RGB24 = 3 }
 
 	public class Sprite : Object
 	{
 		public Rect rect { get; private set; }
 		public Texture2D texture { get; private set; }
 		public float pixelsPerUnit { get; private set; }
-		public Vector2 pivot { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
 		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
+			return new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
 		}
 	}
 
@@ -109,32 +103,16 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
-		public static Camera main { get { var all = (Camera[])FindObjectsOfType(typeof(Camera)); return all.Length > 0 ? all[0] : null; } }
 	}
 
 	public class ParticleSystem : Component
 	{
-		static readonly List<ParticleSystem> playing = new List<ParticleSystem>();
-		public float duration = 1f;
-		public bool loop;
-		[System.NonSerialized] float played;
 		[System.NonSerialized] bool isOn;
 
-		public bool isPlaying { get { return isOn && !destroyed; } }
-		public void Play() { isOn = true; played = 0; if (!playing.Contains(this)) playing.Add(this); }
-		public void Stop() { isOn = false; playing.Remove(this); }
-		public void Clear() { played = 0; }
-
-		internal static void Advance(float dt)
-		{
-			foreach (ParticleSystem p in playing.ToArray())
-			{
-				p.played += dt;
-				if (p.destroyed || !p.loop && p.played >= p.duration) p.Stop();
-			}
-		}
-		internal static void Reset() { playing.Clear(); }
+		public bool isPlaying { get { return isOn; } }
+		public void Play() { isOn = true; }
+		public void Stop() { isOn = false; }
+		public void Clear() { }
 	}
 
 	public class AudioClip : Object
@@ -153,7 +131,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
-		public bool playOnAwake;
 		[System.NonSerialized] bool playing, paused;
 		[System.NonSerialized] float at;
 
@@ -193,11 +170,8 @@ namespace UnityEngine
 		{
 			string path = url.StartsWith("file://") ? url.Substring(7) : url;
 			if (File.Exists(path)) data = File.ReadAllBytes(path);
-			else error = "cannot read " + url;
 		}
 		public bool isDone { get { return true; } }
-		public string error { get; private set; }
-		public byte[] bytes { get { return data; } }
 		public Texture2D texture
 		{
 			get

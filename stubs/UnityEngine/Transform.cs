@@ -1,12 +1,11 @@
 // Stand-in for the engine's Transform and RectTransform: a parent chain of translate, rotate and
 // scale. Anchors are not modelled: a UI object's world position is its screen position in pixels.
-using System.Collections;
 using System.Collections.Generic;
 using StandIn;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -26,7 +25,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentT == null ? localRot : parentT.rotation * localRot; }
-			set { localRot = parentT == null ? value : Inverse(parentT.rotation) * value; }
+			set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 		public Vector3 lossyScale
 		{
@@ -35,23 +34,19 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Mul(lossyScale, p); }
-		public Vector3 InverseTransformPoint(Vector3 p) { return Div(Inverse(rotation) * (p - position), lossyScale); }
+		public Vector3 InverseTransformPoint(Vector3 p) { return Div(Quaternion.Inverse(rotation) * (p - position), lossyScale); }
 
-		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 		internal static Vector3 Mul(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		static Vector3 Div(Vector3 a, Vector3 b) { return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z); }
 
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
-		public Transform root { get { Transform x = this; while (x.parentT != null) x = x.parentT; return x; } }
+		internal Transform root { get { Transform x = this; while (x.parentT != null) x = x.parentT; return x; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
-		public void SetParent(Transform p) { SetParent(p, true); }
-		public void SetParent(Transform p, bool worldPositionStays)
+		public void SetParent(Transform p)
 		{
 			if (p == parentT) return;
 			Vector3 pos = position, scale = lossyScale;
@@ -60,12 +55,9 @@ namespace UnityEngine
 			Engine.Unlink(this);
 			parentT = p;
 			Engine.Link(this, -1);
-			if (worldPositionStays)
-			{
-				position = pos;
-				rotation = rot;
-				localScl = p == null ? scale : Div(scale, p.lossyScale);
-			}
+			position = pos;
+			rotation = rot;
+			localScl = p == null ? scale : Div(scale, p.lossyScale);
 			Engine.HierarchyChanged(gameObject, was);
 		}
 
@@ -91,7 +83,6 @@ namespace UnityEngine
 			list.Insert(System.Math.Max(0, System.Math.Min(index, list.Count)), this);
 		}
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 	}
 
 	public sealed class RectTransform : Transform

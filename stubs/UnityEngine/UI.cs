@@ -24,7 +24,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 	}
 }
@@ -40,11 +39,7 @@ namespace UnityEngine.UI
 
 	public class Image : Graphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
 		public Sprite sprite;
-		public Type type;
-		public float fillAmount = 1f;
-		public bool preserveAspect;
 
 		public void SetNativeSize()
 		{
@@ -59,7 +54,6 @@ namespace UnityEngine.UI
 
 	public class Mask : MonoBehaviour
 	{
-		public bool showMaskGraphic = true;
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 	}
 
@@ -74,11 +68,9 @@ namespace UnityEngine.UI
 
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 		public SpriteState spriteState;
-		public bool interactable = true;
-
 		public void OnPointerClick(PointerEventData eventData)
 		{
-			if (interactable) onClick.Invoke();
+			onClick.Invoke();
 		}
 	}
 }
@@ -94,9 +86,6 @@ namespace UnityEngine.EventSystems
 
 	public class PointerEventData
 	{
-		public int pointerId;
 		public Vector2 position;
-		public Vector2 delta;
-		public Vector2 pressPosition;
 	}
 }

@@ -267,14 +267,14 @@ namespace StandIn
 				foreach (FieldInfo f in x.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool engineOwn = x.Assembly == engineAssembly;
-					if (f.IsNotSerialized || !engineOwn && !Serialized(f)) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || !engineOwn && !Serialized(f)) continue;
 					f.SetValue(to, Copy(f.GetValue(from), f.FieldType, map, engineOwn));
 				}
 		}
 
 		static bool Serialized(FieldInfo f)
 		{
-			if (f.IsInitOnly || f.IsNotSerialized || !CanSerialize(f.FieldType)) return false;
+			if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !CanSerialize(f.FieldType)) return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
 		}
 
@@ -487,7 +487,6 @@ namespace StandIn
 				Physics2D.Step();
 			}
 			AudioSource.Advance(dt);
-			ParticleSystem.Advance(dt);
 			Player.RunTimers();
 			AdvanceLoad();
 			input?.Invoke();

@@ -68,7 +68,6 @@ namespace StandIn
 			Screen.Reset();
 			PlayerPrefs.Reset();
 			AudioSource.Reset();
-			ParticleSystem.Reset();
 			Physics2D.Reset();
 			Application.dataPath = dataPath;
 			Input.down.Clear(); Input.fingers.Clear();
@@ -196,16 +195,11 @@ namespace StandIn
 				if (c is T x && c is Behaviour b && b.isActiveAndEnabled) Guard(() => call(x));
 		}
 
-		static void SetFinger(int id, Vector2 at, TouchPhase phase)
-		{
-			Input.fingers.TryGetValue(id, out Touch old);
-			Input.fingers[id] = new Touch { fingerId = id, position = at, deltaPosition = phase == TouchPhase.Began ? Vector2.zero : at - old.position, phase = phase };
-		}
 
 		static void Press(int id, Vector2 at)
 		{
-			SetFinger(id, at, TouchPhase.Began);
-			var p = new Pointer { data = new PointerEventData { pointerId = id, position = at, pressPosition = at } };
+			Input.fingers[id] = new Touch { position = at };
+			var p = new Pointer { data = new PointerEventData { position = at } };
 			pointers[id] = p;
 			p.hit = Raycast(at);
 			p.press = Handler<IPointerDownHandler>(p.hit) ?? Handler<IPointerClickHandler>(p.hit);
@@ -215,10 +209,9 @@ namespace StandIn
 
 		static void Move(int id, Vector2 at)
 		{
-			SetFinger(id, at, TouchPhase.Moved);
+			Input.fingers[id] = new Touch { position = at };
 			// As on the device, a finger that has not moved sends no drag.
 			if (!pointers.TryGetValue(id, out Pointer p) || at == p.data.position) return;
-			p.data.delta = at - p.data.position;
 			p.data.position = at;
 			Each<IDragHandler>(p.drag, h => h.OnDrag(p.data));
 		}
@@ -348,7 +341,7 @@ PATH is a slash path from a root (Canvas/Panel_Main) or the first active object 
 				}
 				for (Type x = c.GetType(); x != null && x != typeof(MonoBehaviour) && x != typeof(Behaviour) && x != typeof(Component); x = x.BaseType)
 					foreach (FieldInfo f in x.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized)
+						if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false))
 							b.Append("    ").Append(f.Name).Append(" = ").Append(Format(f.GetValue(c))).Append('\n');
 			}
 			return b.ToString();
