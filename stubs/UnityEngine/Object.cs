@@ -143,10 +143,7 @@ namespace UnityEngine
 		public bool isActiveAndEnabled { get { return isEnabled && go != null && go.activeInHierarchy; } }
 	}
 
-	public sealed class Coroutine
-	{
-		internal Routine routine;
-	}
+	public sealed class Coroutine { }
 
 	public class MonoBehaviour : Behaviour
 	{
@@ -161,7 +158,6 @@ namespace UnityEngine
 			return Engine.StartRoutine(this, (IEnumerator)m.Invoke(this, args), methodName);
 		}
 		public void StopCoroutine(IEnumerator routine) { Engine.StopRoutines(this, r => r.root == routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) Engine.StopRoutines(this, r => r == routine.routine); }
 		public void StopCoroutine(string methodName) { Engine.StopRoutines(this, r => r.name == methodName); }
 		public void StopAllCoroutines() { Engine.StopRoutines(this, r => true); }
 	}

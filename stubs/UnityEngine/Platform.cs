@@ -97,7 +97,6 @@ namespace UnityEngine
 
 		public static void OpenURL(string url) { Player.Print("open url: " + url); }
 		public static void Quit() { Player.Quit(); }
-		internal static void RaiseLowMemory() { lowMemory?.Invoke(); }
 		internal static void Reset() { lowMemory = null; dataPath = null; }
 	}
 

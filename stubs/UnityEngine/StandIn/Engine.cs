@@ -52,7 +52,7 @@ namespace StandIn
 		public object wait;
 		public double until;
 		public long frame;
-		public bool stopped, done, late;
+		public bool stopped, late;
 	}
 
 	internal static class Engine
@@ -358,7 +358,7 @@ namespace StandIn
 			r.stack.Push(e);
 			routines.Add(r);
 			Step(r);
-			return new Coroutine { routine = r };
+			return new Coroutine();
 		}
 
 		public static void InactiveStart(MonoBehaviour owner, string what)
@@ -386,7 +386,7 @@ namespace StandIn
 				{
 					r.stack.Pop();
 					if (r.stack.Count > 0) continue;
-					r.done = true; r.stopped = true; routines.Remove(r);
+					r.stopped = true; routines.Remove(r);
 					return;
 				}
 				object y = top.Current;
@@ -410,7 +410,6 @@ namespace StandIn
 			if (w is WaitForSecondsRealtime) return unscaledTime >= r.until - 1e-6;
 			if (w is AsyncOperation op) return op.isDone;
 			if (w is WWW www) return www.isDone;
-			if (w is Coroutine c) return c.routine == null || c.routine.stopped;
 			return true;
 		}
 
