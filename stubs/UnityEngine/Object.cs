@@ -110,7 +110,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject Find(string name) { return Engine.FindObject(name, true); }
+		public static GameObject Find(string name) { return Engine.FindObject(name); }
 	}
 
 	public class Component : Object

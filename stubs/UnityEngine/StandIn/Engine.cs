@@ -169,7 +169,7 @@ namespace StandIn
 			foreach (GameObject go in objects.ToArray()) if (!go.destroyed && !go.IsAsset) yield return go;
 		}
 
-		public static GameObject FindObject(string path, bool activeOnly)
+		public static GameObject FindObject(string path)
 		{
 			if (path.Contains("/"))
 			{
@@ -178,7 +178,7 @@ namespace StandIn
 					if (r.name == parts[0] && !r.gameObject.IsAsset && r.gameObject.active)
 					{
 						Transform t = r.Find(parts[1]);
-						if (t != null && (!activeOnly || t.gameObject.activeInHierarchy)) return t.gameObject;
+						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 					}
 				return null;
 			}

@@ -93,7 +93,7 @@ namespace StandIn
 				Engine.Frame(input.Count > 0 ? input.Dequeue() : null);
 		}
 
-		public static GameObject Find(string path) { return Engine.FindObject(path, true); }
+		public static GameObject Find(string path) { return Engine.FindObject(path); }
 
 		static GameObject Need(string path)
 		{
