@@ -101,9 +101,9 @@ public class _Game_Menu_GameOver_0 : MonoBehaviour
 		// this run.
 		bool isSuccess_NewHigh = _Data._Instance._SetScore(_Game_Data._Instance.timer_Game);
 
-		// Every fourth counted game over shows an interstitial if one is loaded; the counter
+		// Every fourth counted game over shows an interstitial if one is made and loaded; the counter
 		// resets only when that happens.
-		if (Count >= 4 && _Manager_5_Ads._Instance.InterAd.IsLoaded())
+		if (Count >= 4 && _Manager_5_Ads._Instance.InterAd != null && _Manager_5_Ads._Instance.InterAd.IsLoaded())
 		{
 			Count = 0;
 			bool isSuccess_InterAd = _Manager_5_Ads._Instance._ShowInterAd();

@@ -25,6 +25,12 @@ public class _Value : MonoBehaviour
         if (Value == value)
             return;
 
+        Value = value;
+        SetImage();
+    }
+
+    private void SetImage()
+    {
         //초기화
         while (transform.childCount != 0)
         {
@@ -33,12 +39,6 @@ public class _Value : MonoBehaviour
             Destroy(child);
         }
 
-        Value = value;
-        SetImage();
-    }
-
-    private void SetImage()
-    {
         int TempValue = Value;
 
         if (TempValue == 0)

@@ -415,7 +415,9 @@ public static class Scene_2_Main
 		menu.Menu_Pause = PauseMenu(t);
 		menu.Menu_GameOver = GameOverMenu(t);
 
-		GameObject tutorial = Ui("Hierarchy_Tutorial", t, W, H, 0, 0, typeof(_Tutorial_PlayGame));
+		// A shade, as the menus have, so that only Button_checkStart answers while it shows.
+		GameObject tutorial = Ui("Hierarchy_Tutorial", t, W, H, 0, 0, typeof(Image), typeof(_Tutorial_PlayGame));
+		tutorial.GetComponent<Image>().color = new Color(0, 0, 0, 0.5f);
 		var tp = tutorial.GetComponent<_Tutorial_PlayGame>();
 		tp.DragHand = Pic("DragHand", tutorial.transform, 150, 150, -300, -100);
 		tp.Button_checkStart = Btn("Button_checkStart", tutorial.transform, 400, 150, 0, -500);

@@ -88,6 +88,7 @@ public class RunTests : Game
 	{
 		Home();
 		Play();
+		_Game_Manager_3_Item._Instance._Number_getStar = 2;
 		Die();
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal("Player_Circle_HighScore", Sprite);
@@ -98,6 +99,8 @@ public class RunTests : Game
 		Assert.Equal("0:01", Get<Text>("Timer_Last").text);
 		Assert.Equal("GameOver_HighScoreFail GameOver_HighScoreSuccess_2", Sounds);
 		Assert.True(Sparkling);
+		// The first showing draws a number once, though the menu fills it before its own Awake.
+		Assert.Equal(1, Find("Value_GetStar").transform.childCount);
 
 		// Steps toward the first arrow: an earlier end, no new best.
 		Play("Button_Restart");
@@ -124,5 +127,21 @@ public class RunTests : Game
 		Assert.False(Sparkling);
 		Do("wait 0.6");
 		Assert.True(Sparkling);
+	}
+
+	[Fact]
+	public void LaunchedOfflineTheFourthGameOverShowsTheRunWithNoAd()
+	{
+		Do("net off");
+		Home();
+		for (int i = 0; i < 4; i++)
+		{
+			Play(i == 0 ? "Button_Play" : "Button_Restart");
+			_Game_Manager_3_Item._Instance._Number_getStar = i;
+			Die();
+			Do("wait 0.5");
+		}
+		Assert.Equal(3, Get<_Value>("Value_GetStar").Value);
+		Assert.DoesNotContain("ad: interstitial", Log.ToString());
 	}
 }
