@@ -56,6 +56,8 @@ public class _Game_Player_3_JoystickPad : MonoBehaviour, IPointerDownHandler, IP
         // Offsets the pad so the current target stays where it is instead of jumping to the
         // centre.
         Rect.position = touch.position - jsRadi * (Vector2)data.Posi_Scaled;
+        imgBackG.enabled = true;
+        imgStick.enabled = true;
     }
     public void OnDrag(PointerEventData touch)
     {

@@ -445,14 +445,14 @@ public class _MainScene_Custom_0 : MonoBehaviour
                 = Mask_Picture.rectTransform.lossyScale.x * new Vector2(360, 340)
                                                       ;
 
-        float rotation = Mathf.Abs(Image_Picture.transform.localEulerAngles.z)
+        float rotation = Mathf.Round(Mathf.Abs(Image_Picture.transform.localEulerAngles.z))
                                                       ;
         Vector2 Image_Size 
                 = Image_Picture.transform.lossyScale.x 
                 * Image_Picture.rectTransform.rect.size
                                                       ;
-        // At a quarter turn the width and height swap. The check uses exact angles, which the ±90
-        // rotate buttons produce.
+        // At a quarter turn the width and height swap. The angle read back is rounded to whole
+        // degrees, as the ±90 rotate buttons turn it.
         if (rotation == 90 || rotation == 270) {
             Image_Size = Image_Picture.transform.lossyScale.x
                        * new Vector2(Image_Picture.rectTransform.rect.height, Image_Picture.rectTransform.rect.width)

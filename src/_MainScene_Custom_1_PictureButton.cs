@@ -101,8 +101,9 @@ public class _MainScene_Custom_1_PictureButton
         if (image.color == Color.clear)
             return                                    ; // Exception
 
-        // Dragging moves the picture only with one finger, so a pinch does not also move it.
-        if (Input.touchCount < 2) { // 손가락이 1개일때만 drag 허용
+        // Dragging moves the picture only with one finger, so a pinch does not also move it, and
+        // not on the first drag after a finger lifts, which has no previous point.
+        if (Input.touchCount < 2 && touchPrev != Vector2.zero) { // 손가락이 1개일때만 drag 허용
             transform.position += (Vector3)(touch.position - touchPrev)
                                                       ;
         }

@@ -38,6 +38,9 @@ public class _Main_Manager_3_Popup : _Singleton<_Main_Manager_3_Popup>
 		Popup.transform.localPosition = new Vector3(0, 0, 0);
 		Popup.transform.localScale = Vector3.one * 0.1f;
 
+		// A popup still closing was destroyed above, so its close stops here.
+		if (Coroutine != null) StopCoroutine(Coroutine);
+		Coroutine = null;
 		StopCoroutine("Coroutin_OpenPopup_Handler");
 		StartCoroutine("Coroutin_OpenPopup_Handler");
 	}
@@ -194,8 +197,6 @@ public class _Main_Manager_3_Popup : _Singleton<_Main_Manager_3_Popup>
 			yield return null;
 			Popup.transform.localScale -= Vector3.one * 3f * Time.deltaTime;
 		}
-		// Destroys whatever Popup refers to when the shrink ends, which may be a popup opened
-		// while it was closing.
 		Destroy(Popup);
 		_Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Enable();
 		_Singleton<_Main_Manager_1_Event>._Instance.BlockTouch.color = Color.clear;

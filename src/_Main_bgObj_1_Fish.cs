@@ -46,14 +46,12 @@ public class _Main_bgObj_1_Fish : _Main_BackgroundObject
 
 
         timer += Time.deltaTime;
-        if (timer <= Time_Display)
+        if (timer < Time_Display)
         {
             if ((int)(timer / Time_Interval_Sprite) != Index_Sprite)
             {
                 Index_Sprite = (int)(timer / Time_Interval_Sprite);
                 _2_SetDisableAllChild();
-                // At timer equal to Time_Display the index equals the child count, one past the
-                // last child.
                 transform.GetChild(Index_Sprite).gameObject.SetActive(true);
             }
             return;

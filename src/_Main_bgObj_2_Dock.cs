@@ -28,8 +28,8 @@ public class _Main_bgObj_2_Dock : _Main_BackgroundObject
     {
         Destination = Posi;
 
-        // Faces by the sign of the target's world x rather than the direction of travel.
-        if (Posi.x < 0) transform.localRotation = Quaternion.Euler(0, 0, 0);
+        // Faces the direction of travel.
+        if (Posi.x < transform.position.x) transform.localRotation = Quaternion.Euler(0, 0, 0);
         else transform.localRotation = Quaternion.Euler(0, 180f, 0);
     }
 

@@ -28,8 +28,11 @@ public class _Manager_5_Ads : _Singleton<_Manager_5_Ads> {
 		// the game started offline.
 		if(request_Inter == null) return;
 
-		// Only the Android unit ID is used here, on every platform.
+#if UNITY_IPHONE
+		InterAd = new InterstitialAd(ID_InterAd_IOS);
+#else
 		InterAd = new InterstitialAd(ID_InterAd_Android);
+#endif
 		_isShowing = false;
 		InterAd.LoadAd(request_Inter);
 		InterAd.OnAdLoaded += Success_InterAd;
@@ -97,7 +100,11 @@ public class _Manager_5_Ads : _Singleton<_Manager_5_Ads> {
 
 			if (request_Banner == null) return;
 
+#if UNITY_IPHONE
+				Banner = new BannerView(ID_Banner_IOS, AdSize.SmartBanner, AdPosition.Top);
+#else
 				Banner = new BannerView(ID_Banner_Android, AdSize.SmartBanner, AdPosition.Top);
+#endif
 				Banner.LoadAd(request_Banner);
 				// The banner is created hidden; it appears only through _Check_RemoveAds_Banner.
 				Banner.Hide();

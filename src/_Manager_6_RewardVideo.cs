@@ -32,7 +32,11 @@ public class _Manager_6_RewardVideo : _Singleton<_Manager_6_RewardVideo> {
 
 		AdRequest adRequest = _Manager_5_Ads._Instance.request_Video;
 		if (adRequest == null) return;
+#if UNITY_IPHONE
+		Reward.LoadAd(adRequest, ID_IOS);
+#else
 		Reward.LoadAd(adRequest, ID_Android);
+#endif
 	}
 
 	public bool _1_ShowRewardVideo() {

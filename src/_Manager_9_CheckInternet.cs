@@ -42,13 +42,13 @@ public class _Manager_9_CheckInternet : _Singleton<_Manager_9_CheckInternet>{
 	public bool _CheckConnection_withPopup() {
 		if(canvas == null) canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
 
+		bool result = _CheckConnection();
 		isGameOver = false;
-		if(canvas.renderMode == RenderMode.WorldSpace) {
+		if(result == false && canvas.renderMode == RenderMode.WorldSpace) {
 			isGameOver = true;
 			canvas.renderMode = RenderMode.ScreenSpaceOverlay;
 		}
 
-		bool result = _CheckConnection();
 		// Only one popup coroutine runs at a time; later calls while it is open just return false.
 		if(result == false && Coroutine == null){
 			Coroutine = Coroutine_Popup();

@@ -76,6 +76,10 @@ public class _Value : MonoBehaviour
             {
                 Child.transform.localPosition = (1f / 2f + (Length - 1 - i)) * size * Vector3.right;
             }
+            else if (Type == Array._3_Center)
+            {
+                Child.transform.localPosition = (width / 2 + ((Length - 1) / 2f - i) * size) * Vector3.right;
+            }
             else
             {
                 Child.transform.localPosition = (width - size/2)* Vector3.right - i * size * Vector3.right;

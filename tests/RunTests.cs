@@ -52,7 +52,12 @@ public class RunTests : Game
 
 		// Far past the joystick's rim, away from the first arrow: the player stops on the field's rim.
 		Vector3 a = Arrow;
-		Move(-a.x * 10, -a.y * 10);
+		Player.Drag("_Game_Joystick", -a.x * 1500, -a.y * 1500);
+		Player.Wait(0.05f);
+		// The pad shows under the finger while it is down.
+		Assert.True(Get<Image>("imgBackG").enabled && Get<Image>("imgStick").enabled);
+		Player.Wait(0.15f);
+		Assert.False(Get<Image>("imgBackG").enabled);
 		Assert.Equal(Run.Player.Field_Radi, Me.position.magnitude, 3);
 		Assert.True(a.x * Me.position.x + a.y * Me.position.y < 0);
 		Assert.InRange(Run.timer_Game, 0.25f, 0.35f);

@@ -299,6 +299,7 @@ namespace UnityEngine
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static float Atan(float f) { return (float)System.Math.Atan(f); }
+		public static float Round(float f) { return (float)System.Math.Round(f); }
 
 		// From a to b by t, with t held to [0, 1].
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Max(0f, Min(1f, t)); }
