@@ -92,7 +92,7 @@ public class _Data : _Singleton<_Data> {
 	public void _SetLanguage(SystemLanguage language) {
 		// The language image list is gathered only once, and only when the main scene data exists;
 		// an empty list is searched again next call.
-		if (listImage_Language.Count == 0 && _Singleton<_MainScene_1_Data>._Instance != null) {
+		if (listImage_Language.Count == 0 && _MainScene_1_Data._Instance != null) {
 			_Image[] list = Resources.FindObjectsOfTypeAll(typeof(_Image)) as _Image[];
 			for (int i = 0; i < list.Length; ++i) {
 				if(list[i].Type == _Image.Type_Skin.Language)
@@ -150,10 +150,10 @@ public class _Data : _Singleton<_Data> {
 			string theme = string.Empty;
 			if(index == 0) theme = "Photo2";
 			else theme = _Manager_1_Skin._Instance.Skin_Player[index].Name.Substring(7);
-			_Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent("Character", "open"+theme, "yes " + theme.ToLower());
+			_Manager_8_GoogleAnalytics._Instance._LogEvent("Character", "open"+theme, "yes " + theme.ToLower());
 		}
 
-		if(_Singleton<_MainScene_1_Data>._Instance != null) _Singleton<_MainScene_1_Data>._Instance.Update_eMark(false);
+		if(_MainScene_1_Data._Instance != null) _MainScene_1_Data._Instance.Update_eMark(false);
 
 		return true;
 	}
@@ -169,20 +169,20 @@ public class _Data : _Singleton<_Data> {
 
 		switch (index) {
 		case 1:
-			_Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent("Background", "Theme open", "yes sea");
+			_Manager_8_GoogleAnalytics._Instance._LogEvent("Background", "Theme open", "yes sea");
 			break;
 		case 2:
-			_Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent("Background", "Theme open", "yes temple");
+			_Manager_8_GoogleAnalytics._Instance._LogEvent("Background", "Theme open", "yes temple");
 			break;
 		case 3:
-			_Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent("Background", "Theme open", "yes polar");
+			_Manager_8_GoogleAnalytics._Instance._LogEvent("Background", "Theme open", "yes polar");
 			break;
 		case 4:
-			_Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent("Background", "Theme open", "yed goldMt");
+			_Manager_8_GoogleAnalytics._Instance._LogEvent("Background", "Theme open", "yed goldMt");
 			break;
 		}
 
-		if(_Singleton<_MainScene_1_Data>._Instance != null) _Singleton<_MainScene_1_Data>._Instance.Update_eMark(false);
+		if(_MainScene_1_Data._Instance != null) _MainScene_1_Data._Instance.Update_eMark(false);
 
 		return true;
 	}

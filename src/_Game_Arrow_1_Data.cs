@@ -26,7 +26,7 @@ public class _Game_Arrow_1_Data : MonoBehaviour
 
     private void OnEnable()
     {
-        if (_Singleton<_Data>._Instance.Enable_Effect == false)
+        if (_Data._Instance.Enable_Effect == false)
         {
             audioSource.volume = 0f;
         }
@@ -37,7 +37,7 @@ public class _Game_Arrow_1_Data : MonoBehaviour
 
         if (Manager == null)
         {
-            Manager = _Singleton<_Game_Manager_2_Arrow>._Instance;
+            Manager = _Game_Manager_2_Arrow._Instance;
         }
     }
 

@@ -90,8 +90,8 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
 
     void Start()
     {
-        data = _Singleton<_Game_Data>._Instance;
-        mSkin = _Singleton<_Manager_1_Skin>._Instance;
+        data = _Game_Data._Instance;
+        mSkin = _Manager_1_Skin._Instance;
 
         // The pool starts as the arrows already placed under Hierarchy_Pool_Arrow, and Pool_Range
         // tracks the list length from here on.
@@ -155,7 +155,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
         if( Pattern_Number == 0 && isDebuging ) { return; }
         // Distance stays 0 until the first check. _RemoveAllArrow uses that 0 to skip work before
         // any wave has run.
-        if( Distance == 0f ) { Distance = _Singleton<_Game_Data>._Instance.Player.Field_Radi * 1.2f; }
+        if( Distance == 0f ) { Distance = _Game_Data._Instance.Player.Field_Radi * 1.2f; }
         if( Time.timeScale == 0f ) { return; }
 
         Number_Arrow_NextStage = 0;
@@ -1295,7 +1295,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
         listPosi.Clear();
         float dAngle = 360f / Number;
         Vector3 Target = Vector3.zero;
-        float Radius = _Singleton<_Game_Data>._Instance.Player.Field_Radi * 1.2f;
+        float Radius = _Game_Data._Instance.Player.Field_Radi * 1.2f;
         for( int ii = 0; ii < Number; ii++ )
         {
             Vector3 Posi = Target + Quaternion.Euler( 0f, 0f, ii * dAngle + Random.Range( -dAngle, dAngle ) / 4f ) * Vector3.up * Radius;
@@ -1333,7 +1333,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
 
     public void _Debug_Button_Interval_Up()
     {
-        _Singleton<_Game_Data>._Instance.InitSetting();
+        _Game_Data._Instance.InitSetting();
         Debug_Interval += 0.01f;
         _Reset();
         // Debug_Interval only changes the step between single arrows in the free wave, and never
@@ -1342,7 +1342,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
     }
     public void _Debug_Button_Interval_Down()
     {
-        _Singleton<_Game_Data>._Instance.InitSetting();
+        _Game_Data._Instance.InitSetting();
         Debug_Interval -= 0.01f;
         if ( Debug_Interval < 0.01f ) { Debug_Interval = 0.01f; }
         _Reset();
@@ -1350,14 +1350,14 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
     }
     public void _Debug_Button_Number_Up()
     {
-        _Singleton<_Game_Data>._Instance.InitSetting();
+        _Game_Data._Instance.InitSetting();
         Debug_Number++;
         _Reset();
         Debug_Text_Number.text = Debug_Number.ToString(); 
     }
     public void _Debug_Button_Number_Down()
     {
-        _Singleton<_Game_Data>._Instance.InitSetting();
+        _Game_Data._Instance.InitSetting();
         Debug_Number--;
         // Debug_Number is kept at 1 or more so the free wave always has spawn slots to draw from.
         if ( Debug_Number < 1 ) { Debug_Number = 1; }

@@ -31,30 +31,30 @@ public class _Game_Player_1_Data : MonoBehaviour
         // The field size is measured once; a zero radius marks it as not yet measured.
         if (Field_Radi == 0f)
         {
-            SpriteRenderer FIELD = _Singleton<_Main_Manager_4_Object>._Instance._Game_Field.GetComponent<SpriteRenderer>();
+            SpriteRenderer FIELD = _Main_Manager_4_Object._Instance._Game_Field.GetComponent<SpriteRenderer>();
             // Sprite width in pixels at 100 pixels per unit, halved to a radius and cut to 85%;
             // 600 px at scale 1 gives 2.55.
             Field_Radi = FIELD.transform.lossyScale.x * FIELD.sprite.rect.width * 0.01f * 0.5f * 0.85f;
             Field_Ori = FIELD.transform.position;
         }
 
-        if (_Singleton<_Data>._Instance.SkinIndex_Player >= 2)
+        if (_Data._Instance.SkinIndex_Player >= 2)
         {
-            if (_Singleton<_Main_Manager_2_Background>._Instance.Skin_Player != null)
+            if (_Main_Manager_2_Background._Instance.Skin_Player != null)
             {
-                SpriteRenderer bgSprite = _Singleton<_Main_Manager_2_Background>._Instance.Skin_Player.GetComponent<SpriteRenderer>();
-                bgSprite.sprite = _Singleton<_Manager_1_Skin>._Instance.Skin_Player[_Singleton<_Data>._Instance.SkinIndex_Player].Prefab_Sprite_Idle;
+                SpriteRenderer bgSprite = _Main_Manager_2_Background._Instance.Skin_Player.GetComponent<SpriteRenderer>();
+                bgSprite.sprite = _Manager_1_Skin._Instance.Skin_Player[_Data._Instance.SkinIndex_Player].Prefab_Sprite_Idle;
                 bgSprite.color = Color.white;
             }
 
             if (MainImage != null)
             {
-                MainImage.GetComponent<SpriteRenderer>().sprite = _Singleton<_Manager_1_Skin>._Instance.Skin_Player[_Singleton<_Data>._Instance.SkinIndex_Player].Prefab_Sprite_Idle;
+                MainImage.GetComponent<SpriteRenderer>().sprite = _Manager_1_Skin._Instance.Skin_Player[_Data._Instance.SkinIndex_Player].Prefab_Sprite_Idle;
             }
         }
-        else if (_Singleton<_Main_Manager_2_Background>._Instance.Skin_Player != null)
+        else if (_Main_Manager_2_Background._Instance.Skin_Player != null)
         {
-            SpriteRenderer bgSprite = _Singleton<_Main_Manager_2_Background>._Instance.Skin_Player.GetComponent<SpriteRenderer>();
+            SpriteRenderer bgSprite = _Main_Manager_2_Background._Instance.Skin_Player.GetComponent<SpriteRenderer>();
             bgSprite.transform.parent.Find("Mask").GetComponent<SpriteRenderer>().color = Color.white;
         }
 
@@ -71,7 +71,7 @@ public class _Game_Player_1_Data : MonoBehaviour
         {
             Destroy(MainImage);
         }
-        MainImage = _Singleton<_Manager_1_Skin>._Instance.GetSkin_Player_inGame();
+        MainImage = _Manager_1_Skin._Instance.GetSkin_Player_inGame();
         MainImage.name = "MainImage";
         MainImage.transform.SetParent(transform);
         MainImage.transform.localPosition = Vector3.zero;
@@ -83,11 +83,11 @@ public class _Game_Player_1_Data : MonoBehaviour
         COmponent_Sprite_CustomBody.enabled = false;
         // Custom skins copy the rotation, scale and offset of the menu preview image, rescaled by
         // the same fixed factors, and show only inside the mask.
-        if (_Singleton<_Data>._Instance.SkinIndex_Player < 2)
+        if (_Data._Instance.SkinIndex_Player < 2)
         {
             Component_Mask.enabled = true;
             COmponent_Sprite_CustomBody.enabled = true;
-            UnityEngine.UI.Image chIMG = _Singleton<_Main_Manager_4_Object>._Instance._MainScene_Menu_Custom.GetComponent<_MainScene_Custom_0>()._Slots[_Singleton<_Data>._Instance.SkinIndex_Player].transform.GetChild(2).transform.GetChild(0).GetComponent<UnityEngine.UI.Image>();
+            UnityEngine.UI.Image chIMG = _Main_Manager_4_Object._Instance._MainScene_Menu_Custom.GetComponent<_MainScene_Custom_0>()._Slots[_Data._Instance.SkinIndex_Player].transform.GetChild(2).transform.GetChild(0).GetComponent<UnityEngine.UI.Image>();
             MainImage.transform.localEulerAngles = chIMG.transform.localEulerAngles;
             MainImage.transform.localScale = chIMG.transform.localScale.x * new Vector3(0.88123924f, 0.8476821f, 1f);
 

@@ -23,7 +23,7 @@ public class _Game_Player_3_JoystickPad : MonoBehaviour, IPointerDownHandler, IP
 
     private void Start()
     {
-        data = _Singleton<_Game_Data>._Instance.Player;
+        data = _Game_Data._Instance.Player;
         Rect = Child_Joystick.GetComponent<RectTransform>();
 
         imgBackG = Child_Joystick.transform.Find("imgBackG").GetComponent<Image>();
@@ -48,7 +48,7 @@ public class _Game_Player_3_JoystickPad : MonoBehaviour, IPointerDownHandler, IP
 
         isMulti = false;
 
-        if (_Singleton<_Game_Data>._Instance.GameState == _Enum_GameState.PlayerDead)
+        if (_Game_Data._Instance.GameState == _Enum_GameState.PlayerDead)
         {
             return;
         }
@@ -71,7 +71,7 @@ public class _Game_Player_3_JoystickPad : MonoBehaviour, IPointerDownHandler, IP
             Rect.position = (Vector3)touch.position - jsRadi * (Vector3)data.Posi_Scaled;
             return;
         }
-        if (_Singleton<_Game_Data>._Instance.GameState == _Enum_GameState.PlayerDead)
+        if (_Game_Data._Instance.GameState == _Enum_GameState.PlayerDead)
         {
             return;
         }
@@ -105,7 +105,7 @@ public class _Game_Player_3_JoystickPad : MonoBehaviour, IPointerDownHandler, IP
             touchCount = 0;
         }
 
-        if (_Singleton<_Game_Data>._Instance.GameState == _Enum_GameState.PlayerDead)
+        if (_Game_Data._Instance.GameState == _Enum_GameState.PlayerDead)
         {
             return;
         }

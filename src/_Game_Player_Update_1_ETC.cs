@@ -32,7 +32,7 @@ public class _Game_Player_Update_1_ETC : MonoBehaviour
 
     private void Start()
     {
-        MainData = _Singleton<_Game_Data>._Instance;
+        MainData = _Game_Data._Instance;
         data = MainData.Player;
     }
 
@@ -133,18 +133,18 @@ public class _Game_Player_Update_1_ETC : MonoBehaviour
         if (Col.CompareTag("Star"))
         {
             _Game_Star_0_Data star = Col.GetComponent<_Game_Star_0_Data>();
-            _Singleton<_Data>._Instance._AddStar(star.Number_of_Star);
+            _Data._Instance._AddStar(star.Number_of_Star);
 
             int CachingStarScore = PlayerPrefs.GetInt("Number_GetStar_inGame", 0);
             PlayerPrefs.SetInt("Number_GetStar_inGame", CachingStarScore + star.Number_of_Star);
 
-            _Singleton<_Game_Manager_3_Item>._Instance._Number_getStar += star.Number_of_Star;
+            _Game_Manager_3_Item._Instance._Number_getStar += star.Number_of_Star;
 
             // Parks the star above the field before deactivating so it cannot be hit again this
             // frame.
             Col.transform.position = Vector3.up * data.Field_Radi * 1.5f;
             Col.gameObject.SetActive(false);
-            _Singleton<_Game_Manager_3_Item>._Instance._Star = null;
+            _Game_Manager_3_Item._Instance._Star = null;
         }
         else if (Col.CompareTag("Arrow"))
         {
@@ -166,34 +166,34 @@ public class _Game_Player_Update_1_ETC : MonoBehaviour
     /// </summary>
     IEnumerator Animation_PlayerDead()
     {
-        if (_Singleton<_Game_Menu_Pause>._Instance != null && _Singleton<_Game_Menu_Pause>._Instance.gameObject.activeSelf)
+        if (_Game_Menu_Pause._Instance != null && _Game_Menu_Pause._Instance.gameObject.activeSelf)
         {
-            _Singleton<_Game_Menu_Pause>._Instance.gameObject.SetActive(false);
+            _Game_Menu_Pause._Instance.gameObject.SetActive(false);
         }
 
-        _Singleton<_Game_Data>._Instance.GameState = _Enum_GameState.PlayerDead;
+        _Game_Data._Instance.GameState = _Enum_GameState.PlayerDead;
 
-        _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Disable();
+        _Main_Manager_1_Event._Instance._Event_Touch_Disable();
         // With timeScale at zero, only unscaled time advances, hence WaitForSecondsRealtime below.
         Time.timeScale = 0f;
 
         bool isCustom = true;
         // Skin indices 0 and 1 are custom skins with no dead or high-score sprites.
-        if (_Singleton<_Data>._Instance.SkinIndex_Player >= 2)
+        if (_Data._Instance.SkinIndex_Player >= 2)
         {
             isCustom = false;
             if (bgSPR == null)
             {
-                bgSPR = _Singleton<_Main_Manager_2_Background>._Instance.Skin_Player.GetComponent<SpriteRenderer>();
+                bgSPR = _Main_Manager_2_Background._Instance.Skin_Player.GetComponent<SpriteRenderer>();
             }
         }
 
-        if (_Singleton<_Game_Data>._Instance.timer_Game > _Singleton<_Data>._Instance.Score_High)
+        if (_Game_Data._Instance.timer_Game > _Data._Instance.Score_High)
         {
             if (!isCustom)
             {
-                data.MainImage.GetComponent<SpriteRenderer>().sprite = _Singleton<_Manager_1_Skin>._Instance.Skin_Player[_Singleton<_Data>._Instance.SkinIndex_Player].Prefab_Sprite_HighScore;
-                bgSPR.sprite = _Singleton<_Manager_1_Skin>._Instance.Skin_Player[_Singleton<_Data>._Instance.SkinIndex_Player].Prefab_Sprite_HighScore;
+                data.MainImage.GetComponent<SpriteRenderer>().sprite = _Manager_1_Skin._Instance.Skin_Player[_Data._Instance.SkinIndex_Player].Prefab_Sprite_HighScore;
+                bgSPR.sprite = _Manager_1_Skin._Instance.Skin_Player[_Data._Instance.SkinIndex_Player].Prefab_Sprite_HighScore;
             }
 
             if (Coroutine_Animation_NewHighScore != null)
@@ -209,22 +209,22 @@ public class _Game_Player_Update_1_ETC : MonoBehaviour
         {
             if (!isCustom)
             {
-                data.MainImage.GetComponent<SpriteRenderer>().sprite = _Singleton<_Manager_1_Skin>._Instance.Skin_Player[_Singleton<_Data>._Instance.SkinIndex_Player].Prefab_Sprite_Dead;
-                bgSPR.sprite = _Singleton<_Manager_1_Skin>._Instance.Skin_Player[_Singleton<_Data>._Instance.SkinIndex_Player].Prefab_Sprite_Dead;
+                data.MainImage.GetComponent<SpriteRenderer>().sprite = _Manager_1_Skin._Instance.Skin_Player[_Data._Instance.SkinIndex_Player].Prefab_Sprite_Dead;
+                bgSPR.sprite = _Manager_1_Skin._Instance.Skin_Player[_Data._Instance.SkinIndex_Player].Prefab_Sprite_Dead;
             }
         }
 
-        _Singleton<_Manager_2_Sound>._Instance._GetSoundObject(PrefabSound._GameOver_1_HighScoreFail);
+        _Manager_2_Sound._Instance._GetSoundObject(PrefabSound._GameOver_1_HighScoreFail);
 
         yield return new WaitForSecondsRealtime(0.5f);
 
-        if (_Singleton<_Game_Data>._Instance.timer_Game > _Singleton<_Data>._Instance.Score_High)
+        if (_Game_Data._Instance.timer_Game > _Data._Instance.Score_High)
         {
-            _Singleton<_Manager_2_Sound>._Instance._GetSoundObject(PrefabSound._GameOver_2_HighScoreSuccess);
+            _Manager_2_Sound._Instance._GetSoundObject(PrefabSound._GameOver_2_HighScoreSuccess);
         }
-        _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Enable();
+        _Main_Manager_1_Event._Instance._Event_Touch_Enable();
 
-        _Singleton<_Game_Manager_1_Menu>._Instance._GameOver();
+        _Game_Manager_1_Menu._Instance._GameOver();
         Coroutine_Animation_PlayerDead = null;
     }
     /// <summary>
@@ -256,7 +256,7 @@ public class _Game_Player_Update_1_ETC : MonoBehaviour
 
                 // Unscaled time keeps it moving while timeScale is zero; the pause factor can stop
                 // it.
-                float dTime = Time.unscaledDeltaTime * _Singleton<_Data>._Instance._Check_IsPaused();
+                float dTime = Time.unscaledDeltaTime * _Data._Instance._Check_IsPaused();
 
                 zRota += 30f * dTime;
                 Anchor.localRotation = Quaternion.Euler(0f, 0f, zRota_Direction * zRota);
@@ -284,7 +284,7 @@ public class _Game_Player_Update_1_ETC : MonoBehaviour
             while (Anchor.localPosition.y > Bottom)
             {
                 yield return null;
-                float dTime = Time.unscaledDeltaTime * _Singleton<_Data>._Instance._Check_IsPaused();
+                float dTime = Time.unscaledDeltaTime * _Data._Instance._Check_IsPaused();
 
                 if (zRota > 0f)
                 {

@@ -69,7 +69,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
     private IEnumerator Coroutine_MenuOpen()
     {
         checkCor = true                               ;
-        _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Disable()
+        _Main_Manager_1_Event._Instance._Event_Touch_Disable()
                                                       ;
 
         float timer = 0.2f                            ;
@@ -92,7 +92,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
         Base.transform.localScale = Vector3.one * Scale_1
                                                       ;
 
-        _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Enable()
+        _Main_Manager_1_Event._Instance._Event_Touch_Enable()
                                                       ;
         checkCor = false                              ;
     }
@@ -113,7 +113,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
     private IEnumerator Coroutine_MenuExit()
     {
         checkCor = true                               ;
-        _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Disable()
+        _Main_Manager_1_Event._Instance._Event_Touch_Disable()
                                                       ;
 
         float timer = 0.2f                            ;
@@ -134,7 +134,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
         Base.transform.localScale = Vector3.one * Scale_0
                                                       ;
 
-        _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Enable()
+        _Main_Manager_1_Event._Instance._Event_Touch_Enable()
                                                       ;
         // Deactivating this object ends this coroutine, so nothing after this point is guaranteed
         // to run in the same frame.
@@ -151,7 +151,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
 
         if (_isSkinOpened) {
             _isSkinOpened = false;
-            _Singleton<_Main_Manager_4_Object>._Instance._MainScene_Menu_Skin.SetActive(true)
+            _Main_Manager_4_Object._Instance._MainScene_Menu_Skin.SetActive(true)
                                                           ;
         }
     }
@@ -207,7 +207,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
                 {
                     // Slot 0 stays covered and gets no picture until the skin named by
                     // Skin_Player[0] has a PlayerPrefs entry.
-                    if (!PlayerPrefs.HasKey(_Singleton<_Manager_1_Skin>._Instance.Skin_Player[0].Name)) {
+                    if (!PlayerPrefs.HasKey(_Manager_1_Skin._Instance.Skin_Player[0].Name)) {
                         Cover_Slot0.enabled = true    ;
                         continue                      ;
                     }
@@ -232,7 +232,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
             }
         }
         else {
-            if (!PlayerPrefs.HasKey(_Singleton<_Manager_1_Skin>._Instance.Skin_Player[0].Name))
+            if (!PlayerPrefs.HasKey(_Manager_1_Skin._Instance.Skin_Player[0].Name))
                 Cover_Slot0.enabled = true            ;
             else
                 Cover_Slot0.enabled = false           ;
@@ -274,7 +274,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
         // Button_Image_Save
         if (Button_Image_Save._CheckTouch()) {
             ImageSave()                               ;
-            _Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent("Menu", "Photo", "photo save")
+            _Manager_8_GoogleAnalytics._Instance._LogEvent("Menu", "Photo", "photo save")
                                                       ;
         }
 
@@ -292,7 +292,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
         if (Button_Image_Load._CheckTouch()) {
             StopCoroutine("Coroutine_ImageLoad")      ;
             StartCoroutine("Coroutine_ImageLoad")     ;
-            _Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent("Menu", "Photo", "photo load")
+            _Manager_8_GoogleAnalytics._Instance._LogEvent("Menu", "Photo", "photo load")
                                                       ;
         }
 
@@ -301,8 +301,8 @@ public class _MainScene_Custom_0 : MonoBehaviour
         for (int i = 0; i < _SlotsCheck.Length; i++) {
             // Slot Check
             if (_Slots[i]._CheckTouch()) {
-                if (i == 0 && !PlayerPrefs.HasKey(_Singleton<_Manager_1_Skin>._Instance.Skin_Player[0].Name)) {
-                    _Singleton<_Main_Manager_3_Popup>._Instance
+                if (i == 0 && !PlayerPrefs.HasKey(_Manager_1_Skin._Instance.Skin_Player[0].Name)) {
+                    _Main_Manager_3_Popup._Instance
                        ._OpenPopup_4_ChallengeSkin(0)                 ;
                     continue                          ;
                 }
@@ -394,11 +394,11 @@ public class _MainScene_Custom_0 : MonoBehaviour
         Background_Loading.SetActive(false)           ;
         Resources.UnloadUnusedAssets()                ;
 
-        int index_Skin = _Singleton<_Data>._Instance.SkinIndex_Player
+        int index_Skin = _Data._Instance.SkinIndex_Player
                                                       ;
         // The player skin is refreshed only when the active skin index is 0 or 1.
         if (index_Skin == 0 || index_Skin == 1)
-            _Singleton<_Main_Manager_2_Background>._Instance.SetSkin_Player()
+            _Main_Manager_2_Background._Instance.SetSkin_Player()
                                                       ;
     }
 
@@ -535,7 +535,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
         Background_Loading.SetActive(true)            ;
 
         // Off Audio
-        _Singleton<_Manager_2_Sound>._Instance.PauseSound()
+        _Manager_2_Sound._Instance.PauseSound()
                                                       ;
         yield return null                             ;
 
@@ -550,7 +550,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
         Prefab_Loading.SetActive(false)               ;
         Background_Loading.SetActive(false)           ;
 
-        _Singleton<_Manager_2_Sound>._Instance.PauseSound()
+        _Manager_2_Sound._Instance.PauseSound()
                                                       ;
 
         float maskSize_x = Mask_Picture.rectTransform.lossyScale.x * Mask_Picture.rectTransform.rect.width

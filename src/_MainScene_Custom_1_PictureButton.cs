@@ -114,7 +114,7 @@ public class _MainScene_Custom_1_PictureButton
     //--------------- Promising ----------------//
     private void OnEnable()                           // 활성화 시
     {
-        GetComponent<_MainScene_Custom_3_Image_Canvas>()._SetImage(_Singleton<_Data>._Instance.SkinIndex_Stage)
+        GetComponent<_MainScene_Custom_3_Image_Canvas>()._SetImage(_Data._Instance.SkinIndex_Stage)
                                                       ; // 해당 이미지 교체
     }
 }

@@ -35,12 +35,12 @@ public class _MainScene_Skin_0 : MonoBehaviour
 
     void OnEnable()
     {
-        _MainScene_Custom_0 custom = _Singleton<_Main_Manager_4_Object>._Instance._MainScene_Menu_Custom.GetComponent<_MainScene_Custom_0>();
+        _MainScene_Custom_0 custom = _Main_Manager_4_Object._Instance._MainScene_Menu_Custom.GetComponent<_MainScene_Custom_0>();
         custom._Setting();
         // Resetting to -1 forces both hint-mark checks to recompute on the first Update after
         // opening.
         index_selected_Player = index_selected_Stage = -1;
-        _Singleton<_MainScene_1_Data>._Instance.Update_eMark(false);
+        _MainScene_1_Data._Instance.Update_eMark(false);
 
         StopAllCoroutines();
         StartCoroutine("Coroutine_MenuOpen");
@@ -58,7 +58,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
         }
         index_selected_Player = Slot_Player.index_Selected;
 
-        _Manager_1_Skin manager = _Singleton<_Manager_1_Skin>._Instance;
+        _Manager_1_Skin manager = _Manager_1_Skin._Instance;
         int size = manager.Skin_Player.Length;
         bool CheckDraw_Prev = false;
         int index_Prev = index_selected_Player - 1;
@@ -123,7 +123,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
         }
         index_selected_Stage = Slot_Stage.index_Selected;
 
-        _Manager_1_Skin manager = _Singleton<_Manager_1_Skin>._Instance;
+        _Manager_1_Skin manager = _Manager_1_Skin._Instance;
         int size = manager.Skin_Stage.Length;
         bool CheckDraw_Prev = false;
         int index_Prev = index_selected_Stage - 1;
@@ -140,7 +140,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
                 if (CheckDraw_Next && CheckDraw_Prev) break;
                 // Owned stages need no mark, and while GetTime_ToOpenStage is above zero no stage
                 // can be opened, so none is marked.
-                if (_Singleton<_Data>._Instance.HaveSkin_Stage[i]) continue;
+                if (_Data._Instance.HaveSkin_Stage[i]) continue;
                 if (manager.GetTime_ToOpenStage() > 0) continue;
                 if (i == index_Prev) continue;
                 if (i == index_Next) continue;
@@ -187,7 +187,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
         // checkCor blocks MenuExit while either animation is running.
         checkCor = true;
 
-        _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Disable();
+        _Main_Manager_1_Event._Instance._Event_Touch_Disable();
 
         float timer = 0.2f;
         GameObject Base = transform.Find("_Prefab_Base").gameObject;
@@ -204,7 +204,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
         // target.
         Base.transform.localScale = Vector3.one * Scale_1;
 
-        _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Enable();
+        _Main_Manager_1_Event._Instance._Event_Touch_Enable();
 
         checkCor = false;
         yield break;
@@ -222,7 +222,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
     {
         checkCor = true;
 
-        _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Disable();
+        _Main_Manager_1_Event._Instance._Event_Touch_Disable();
 
         float timer = 0.2f;
         GameObject Base = transform.Find("_Prefab_Base").gameObject;
@@ -236,7 +236,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
         }
         Base.transform.localScale = Vector3.one * Scale_0;
 
-        _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Enable();
+        _Main_Manager_1_Event._Instance._Event_Touch_Enable();
 
         // Deactivating triggers OnDisable, which commits the chosen skins.
         gameObject.SetActive(false);
@@ -253,8 +253,8 @@ public class _MainScene_Skin_0 : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-        _Manager_1_Skin manager = _Singleton<_Manager_1_Skin>._Instance;
-        _Data data = _Singleton<_Data>._Instance;
+        _Manager_1_Skin manager = _Manager_1_Skin._Instance;
+        _Data data = _Data._Instance;
 
         // Player skin ownership is checked by a PlayerPrefs key named after the skin.
         if (PlayerPrefs.HasKey(manager.Skin_Player[Slot_Player.index_Selected].Name))
@@ -266,7 +266,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
             data._SetSkinIndex_Stage(Slot_Stage.index_Selected);
         }
 
-        _Main_Manager_2_Background manager_Skin = _Singleton<_Main_Manager_2_Background>._Instance;
+        _Main_Manager_2_Background manager_Skin = _Main_Manager_2_Background._Instance;
         manager_Skin.SetSkin_Player();
         manager_Skin.SetSkin_BG();
 
@@ -275,7 +275,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
     }
     void Update()
     {
-        Star_Hold._SetValue(_Singleton<_Data>._Instance.Number_Star_Display);
+        Star_Hold._SetValue(_Data._Instance.Number_Star_Display);
 
         Check_NearExcMark_Player();
         Check_NearExcMark_Stage();
@@ -313,7 +313,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
             return;
         }
 
-        if (PlayerPrefs.HasKey(_Singleton<_Manager_1_Skin>._Instance.Skin_Player[index_touch].Name))
+        if (PlayerPrefs.HasKey(_Manager_1_Skin._Instance.Skin_Player[index_touch].Name))
         {
             return;
         }
@@ -324,23 +324,23 @@ public class _MainScene_Skin_0 : MonoBehaviour
     }
     private IEnumerator Coroutine_CheckSlot_Player_Popup(int index_touch)
     {
-        int startIndex = _Singleton<_Manager_1_Skin>._Instance._Skin_StartIndex_Challenge;
+        int startIndex = _Manager_1_Skin._Instance._Skin_StartIndex_Challenge;
         if (index_touch < startIndex)
         {
             // Drops the first seven characters of the skin name to form the analytics label.
-            string CharacterName = (_Singleton<_Manager_1_Skin>._Instance.Skin_Player[index_touch].Name).Substring(7);
-            _Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent("Character", "open" + CharacterName, "tap " + CharacterName.ToLower());
+            string CharacterName = (_Manager_1_Skin._Instance.Skin_Player[index_touch].Name).Substring(7);
+            _Manager_8_GoogleAnalytics._Instance._LogEvent("Character", "open" + CharacterName, "tap " + CharacterName.ToLower());
         }
 
 
-        _Data data = _Singleton<_Data>._Instance;
-        _Main_Manager_3_Popup Popup = _Singleton<_Main_Manager_3_Popup>._Instance;
+        _Data data = _Data._Instance;
+        _Main_Manager_3_Popup Popup = _Main_Manager_3_Popup._Instance;
 
         // Challenge skins and index 0 unlock by condition, not by stars.
         if (index_touch >= startIndex ||
             index_touch == 0)
         {
-            if (_Singleton<_Manager_1_Skin>._Instance._Check_Enable_Open_Skin(index_touch))
+            if (_Manager_1_Skin._Instance._Check_Enable_Open_Skin(index_touch))
             {
                 Popup._OpenPopup_7_ChallengeSkin_Open(index_touch, true);
                 _Enum_Popup_Result Result = _Enum_Popup_Result._0;
@@ -364,7 +364,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
                 }
 
 
-                _Singleton<_Data>._Instance._OpenSkin_Player(index_touch);
+                _Data._Instance._OpenSkin_Player(index_touch);
                 // Forces the hint marks to be recomputed now that a skin became owned.
                 index_selected_Player = -1;
                 int indexRange_Open = Slot_Player.listButton.Count;
@@ -395,7 +395,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
 
 
 
-        int SkinValue = _Singleton<_Manager_1_Skin>._Instance.GetSkinValue_Player(index_touch);
+        int SkinValue = _Manager_1_Skin._Instance.GetSkinValue_Player(index_touch);
         bool isPurchase = true;
         // With too few stars the flow offers a reward video for stars instead of the purchase.
         if (data.Number_Star < SkinValue)
@@ -410,7 +410,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
         else
         {
             Popup._OpenPopup_2_BonusStar_2_Skin();
-            _Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent("Menu", "Free star video", "video free tap character");
+            _Manager_8_GoogleAnalytics._Instance._LogEvent("Menu", "Free star video", "video free tap character");
         }
 
 
@@ -436,28 +436,28 @@ public class _MainScene_Skin_0 : MonoBehaviour
         }
         else if (Choice == _Enum_Popup_Result._2_Agree && isPurchase == false)   // Watch the advertising
         {
-            _Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent("Menu", "Free star video", "video free view character");
-            _Manager_6_RewardVideo Reward = _Singleton<_Manager_6_RewardVideo>._Instance;
+            _Manager_8_GoogleAnalytics._Instance._LogEvent("Menu", "Free star video", "video free view character");
+            _Manager_6_RewardVideo Reward = _Manager_6_RewardVideo._Instance;
             if (Reward._1_ShowRewardVideo() == false)
             {
                 yield break;
             }
 
-            _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Disable();
+            _Main_Manager_1_Event._Instance._Event_Touch_Disable();
             // Pauses game time while the video plays; the wait loop still advances because
             // coroutines waiting on null ignore timeScale.
             Time.timeScale = 0;
-            _Singleton<_Manager_2_Sound>._Instance.PauseSound();
+            _Manager_2_Sound._Instance.PauseSound();
             _Enum_RewardVideo RewardResult = _Enum_RewardVideo.No;
             while (RewardResult == _Enum_RewardVideo.No)
             {
                 yield return null;
                 RewardResult = Reward._2_RewardResult();
             }
-            _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Enable();
+            _Main_Manager_1_Event._Instance._Event_Touch_Enable();
             Time.timeScale = 1;
             // PauseSound is called again after the video, the same call as before it.
-            _Singleton<_Manager_2_Sound>._Instance.PauseSound();
+            _Manager_2_Sound._Instance.PauseSound();
 
 
             if (RewardResult == _Enum_RewardVideo.Fail)
@@ -468,11 +468,11 @@ public class _MainScene_Skin_0 : MonoBehaviour
             {
                 // The reward amount is read from the popup and then zeroed so it cannot be granted
                 // twice.
-                _Singleton<_Data>._Instance._AddStar(Popup._Number_RewardStar);
+                _Data._Instance._AddStar(Popup._Number_RewardStar);
                 Popup._Number_RewardStar = 0;
             }
             // Sets the reward-video timer to 180 after any non-failed video result.
-            _Singleton<_Main_Manager_1_Event>._Instance.timer_Open_RewardVideo = 180;
+            _Main_Manager_1_Event._Instance.timer_Open_RewardVideo = 180;
             yield break;
         }
 
@@ -499,7 +499,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
             return;
         }
 
-        if (_Singleton<_Data>._Instance.HaveSkin_Stage[index_touch])
+        if (_Data._Instance.HaveSkin_Stage[index_touch])
         {
             return;
         }
@@ -509,12 +509,12 @@ public class _MainScene_Skin_0 : MonoBehaviour
     }
     private IEnumerator Coroutine_CheckSlot_Stage_Popup(int index_touch)
     {
-        _Main_Manager_3_Popup Popup = _Singleton<_Main_Manager_3_Popup>._Instance;
+        _Main_Manager_3_Popup Popup = _Main_Manager_3_Popup._Instance;
 
         bool Enable_OpenStage = false;
         // A stage opens for free once the wait time reaches zero; otherwise a video can shorten
         // the wait.
-        if (_Singleton<_Manager_1_Skin>._Instance.GetTime_ToOpenStage() <= 0)
+        if (_Manager_1_Skin._Instance.GetTime_ToOpenStage() <= 0)
         {
             Enable_OpenStage = true;
             Popup._OpenPopup_5_Agree_1_OpenStage();
@@ -522,7 +522,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
         else
         {
             Popup._OpenPopup_3_BonusTime(index_touch);
-            _Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent("Background", "Theme video", "video theme tap");
+            _Manager_8_GoogleAnalytics._Instance._LogEvent("Background", "Theme video", "video theme tap");
         }
 
 
@@ -547,7 +547,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
 
         if (Enable_OpenStage)
         {
-            _Singleton<_Data>._Instance._OpenSkin_Stage(index_touch);
+            _Data._Instance._OpenSkin_Stage(index_touch);
 
 
             index_selected_Stage = -1;
@@ -562,26 +562,26 @@ public class _MainScene_Skin_0 : MonoBehaviour
         }
         else
         {
-            _Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent("Background", "Theme video", "video theme view");
-            _Manager_6_RewardVideo Reward = _Singleton<_Manager_6_RewardVideo>._Instance;
+            _Manager_8_GoogleAnalytics._Instance._LogEvent("Background", "Theme video", "video theme view");
+            _Manager_6_RewardVideo Reward = _Manager_6_RewardVideo._Instance;
             if (Reward._1_ShowRewardVideo() == false)
             {
                 yield break;
             }
 
 
-            _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Disable();
+            _Main_Manager_1_Event._Instance._Event_Touch_Disable();
             Time.timeScale = 0;
-            _Singleton<_Manager_2_Sound>._Instance.PauseSound();
+            _Manager_2_Sound._Instance.PauseSound();
             _Enum_RewardVideo RewardResult = _Enum_RewardVideo.No;
             while (RewardResult == _Enum_RewardVideo.No)
             {
                 yield return null;
                 RewardResult = Reward._2_RewardResult();
             }
-            _Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Enable();
+            _Main_Manager_1_Event._Instance._Event_Touch_Enable();
             Time.timeScale = 1;
-            _Singleton<_Manager_2_Sound>._Instance.PauseSound();
+            _Manager_2_Sound._Instance.PauseSound();
 
 
             if (RewardResult == _Enum_RewardVideo.Fail)
@@ -590,7 +590,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
             }
             else if (RewardResult == _Enum_RewardVideo.Success)
             {
-                _Singleton<_Data>._Instance._AddNumber_Number_BonusTime_toOpenStage();
+                _Data._Instance._AddNumber_Number_BonusTime_toOpenStage();
                 int indexRange = Slot_Stage.listButton.Count;
                 for (int i = 0; i < indexRange; i++)
                 {
@@ -601,7 +601,7 @@ public class _MainScene_Skin_0 : MonoBehaviour
 
             index_selected_Stage = -1;
             // Sets the stage video timer to 180 after any non-failed result.
-            _Singleton<_Main_Manager_1_Event>._Instance.timer_Open_RewradVideo_Stage = 180;
+            _Main_Manager_1_Event._Instance.timer_Open_RewradVideo_Stage = 180;
         }
     }
 }

@@ -32,7 +32,7 @@ public class _MainScene_Skin_1_SelectSkin : MonoBehaviour
 
     private void Start()
     {
-        mSkin = _Singleton<_Manager_1_Skin>._Instance;
+        mSkin = _Manager_1_Skin._Instance;
 
         RectTransform DisplaySize = this.GetComponent<RectTransform>();
         // Dividing by 2.8 makes the slot spacing; the centre card plus neighbours at ±Width fit
@@ -44,14 +44,14 @@ public class _MainScene_Skin_1_SelectSkin : MonoBehaviour
         {
             indexRange = mSkin.Skin_Player.Length;
 
-            int Temp = _Singleton<_Data>._Instance.SkinIndex_Player;
+            int Temp = _Data._Instance.SkinIndex_Player;
             SetIndex_Selected(Temp);
         }
         else
         {
             indexRange = mSkin.Skin_Stage.Length;
 
-            SetIndex_Selected(_Singleton<_Data>._Instance.SkinIndex_Stage);
+            SetIndex_Selected(_Data._Instance.SkinIndex_Stage);
         }
 
         Value_Display_Total._SetValue(indexRange);
@@ -64,12 +64,12 @@ public class _MainScene_Skin_1_SelectSkin : MonoBehaviour
 
         if (type == Type.Player)
         {
-            int Temp = _Singleton<_Data>._Instance.SkinIndex_Player;
+            int Temp = _Data._Instance.SkinIndex_Player;
             SetIndex_Selected(Temp);
         }
         else
         {
-            SetIndex_Selected(_Singleton<_Data>._Instance.SkinIndex_Stage);
+            SetIndex_Selected(_Data._Instance.SkinIndex_Stage);
         }
     }
 
@@ -132,7 +132,7 @@ public class _MainScene_Skin_1_SelectSkin : MonoBehaviour
         }
         else
         { // Background
-            if (!_Singleton<_Data>._Instance.HaveSkin_Stage[Index])
+            if (!_Data._Instance.HaveSkin_Stage[Index])
             {
                 newChild.GetComponent<Image>().color = new Color(45.0f / 255.0f, 57.0f / 255.0f, 57.0f / 255.0f);
             }
@@ -164,7 +164,7 @@ public class _MainScene_Skin_1_SelectSkin : MonoBehaviour
                 CustomBody.transform.localScale = Vector3.one * Scale * 0.8f;
 
                 newChild.transform.SetParent(Mask.transform);
-                GameObject CharAnchor = _Singleton<_Main_Manager_4_Object>._Instance._MainScene_Menu_Custom.GetComponent<_MainScene_Custom_0>()._Slots[Index].transform.GetChild(2).transform.GetChild(0).gameObject; // 캐릭터의 부모 찾기
+                GameObject CharAnchor = _Main_Manager_4_Object._Instance._MainScene_Menu_Custom.GetComponent<_MainScene_Custom_0>()._Slots[Index].transform.GetChild(2).transform.GetChild(0).gameObject; // 캐릭터의 부모 찾기
                 newChild.transform.localPosition = CharAnchor.transform.localPosition;
                 newChild.transform.localRotation = CharAnchor.transform.localRotation;
                 newChild.transform.localScale = CharAnchor.transform.localScale;

@@ -31,8 +31,8 @@ public class _MainScene_Skin_2_DragButton : MonoBehaviour, IPointerDownHandler, 
     }
     private void Start()
     {
-        data = _Singleton<_Data>._Instance;
-        mSkin = _Singleton<_Manager_1_Skin>._Instance;
+        data = _Data._Instance;
+        mSkin = _Manager_1_Skin._Instance;
         Rect = this.GetComponent<RectTransform>();
         isPress = false;
         // Child_Name entries begin at skin index 2, so index_Image - 2 chooses the name shown for
@@ -49,7 +49,7 @@ public class _MainScene_Skin_2_DragButton : MonoBehaviour, IPointerDownHandler, 
             ProgressBar.transform.parent.gameObject.SetActive(false);
             Color temp = Color.clear;
             // The bar colour follows the currently selected stage skin, not the skin on this card.
-            switch (_Singleton<_Data>._Instance.SkinIndex_Stage)
+            switch (_Data._Instance.SkinIndex_Stage)
             {
                 case 0:
                     temp = new Color(189.0f / 255.0f, 253.0f / 255.0f, 234.0f / 255.0f); break;
@@ -80,18 +80,18 @@ public class _MainScene_Skin_2_DragButton : MonoBehaviour, IPointerDownHandler, 
     {
         if (InfoMark_Stage != null)
         {
-            InfoMark_Stage.enabled = !_Singleton<_Data>._Instance.HaveSkin_Stage[index_Image];
+            InfoMark_Stage.enabled = !_Data._Instance.HaveSkin_Stage[index_Image];
             bool isExc = false;
             // The alert mark shows only for an unowned background once the open countdown has
             // reached zero.
-            if (_Manager_1_Skin._Instance.GetTime_ToOpenStage() <= 0 && !_Singleton<_Data>._Instance.HaveSkin_Stage[index_Image]) isExc = true;
+            if (_Manager_1_Skin._Instance.GetTime_ToOpenStage() <= 0 && !_Data._Instance.HaveSkin_Stage[index_Image]) isExc = true;
             ExcMark_Stage.enabled = isExc;
         }
 
         if (NeedTime == null) return;
         if (data == null)
         {
-            data = _Singleton<_Data>._Instance;
+            data = _Data._Instance;
             if (data == null) return;
         }
 

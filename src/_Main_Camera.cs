@@ -21,7 +21,7 @@ public class _Main_Camera : MonoBehaviour
         GetComponent<Camera>().orthographicSize *= percent;
         {
             // Needs the background manager's singleton to exist before this Start runs.
-            _Main_Manager_2_Background Sc = _Singleton<_Main_Manager_2_Background>._Instance;
+            _Main_Manager_2_Background Sc = _Main_Manager_2_Background._Instance;
 
             Sc.Posi_Background.transform.localScale =Vector3.one * percent;
 

@@ -28,8 +28,8 @@ public class _Main_Manager_1_Event : _Singleton<_Main_Manager_1_Event>
 
 	private void Start()
 	{
-		MainScene = _Singleton<_MainScene_1_Data>._Instance;
-		GameScene = _Singleton<_Game_Data>._Instance;
+		MainScene = _MainScene_1_Data._Instance;
+		GameScene = _Game_Data._Instance;
 
 		MainScene.gameObject.SetActive(true);
 		GameScene.gameObject.SetActive(false);
@@ -69,7 +69,7 @@ public class _Main_Manager_1_Event : _Singleton<_Main_Manager_1_Event>
 		BlockScreen.color = new Color(0, 0, 0, timer_Fade / Time_Fade);
 
 		// The step is scaled by _Check_IsPaused(), so a zero result holds the fade where it is.
-		timer_Fade -= Time.unscaledDeltaTime * _Singleton<_Data>._Instance._Check_IsPaused();
+		timer_Fade -= Time.unscaledDeltaTime * _Data._Instance._Check_IsPaused();
 
 		if (timer_Fade <= 0)
 		{
@@ -82,9 +82,9 @@ public class _Main_Manager_1_Event : _Singleton<_Main_Manager_1_Event>
 
 			_SetJoysticPadOrder_2();
 
-			if (_Singleton<_MainScene_1_Data>._Instance.gameObject.activeSelf)
+			if (_MainScene_1_Data._Instance.gameObject.activeSelf)
 			{
-				_Singleton<_MainScene_1_Data>._Instance.Update_eMark(true);
+				_MainScene_1_Data._Instance.Update_eMark(true);
 			}
 
 			if (PlayerPrefs.GetInt("Number_Tutorial", 0) < 3 && GameScene.gameObject.activeSelf)
@@ -118,13 +118,13 @@ public class _Main_Manager_1_Event : _Singleton<_Main_Manager_1_Event>
 
 	public void _SetJoysticPadOrder_Last()
 	{
-		if (JoystickPad == null) JoystickPad = _Singleton<_Main_Manager_4_Object>._Instance._Game_Joystick;
+		if (JoystickPad == null) JoystickPad = _Main_Manager_4_Object._Instance._Game_Joystick;
 
 		JoystickPad.transform.SetAsLastSibling();
 	}
 	public void _SetJoysticPadOrder_2()
 	{
-		if (JoystickPad == null) JoystickPad = _Singleton<_Main_Manager_4_Object>._Instance._Game_Joystick;
+		if (JoystickPad == null) JoystickPad = _Main_Manager_4_Object._Instance._Game_Joystick;
 
 		// Index 2 puts the joystick after the main panel and before the scene panel in the sibling
 		// order.
@@ -150,8 +150,8 @@ public class _Main_Manager_1_Event : _Singleton<_Main_Manager_1_Event>
 
 		StopCoroutine("HideButton");
 		StartCoroutine("HideButton");
-		_Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent_Character_Play();
-		_Singleton<_MainScene_1_Data>._Instance.Value_HoldStar.transform.parent.gameObject.SetActive(false);
+		_Manager_8_GoogleAnalytics._Instance._LogEvent_Character_Play();
+		_MainScene_1_Data._Instance.Value_HoldStar.transform.parent.gameObject.SetActive(false);
 	}
 
 	/// <summary>
@@ -160,7 +160,7 @@ public class _Main_Manager_1_Event : _Singleton<_Main_Manager_1_Event>
 	/// </summary>
 	System.Collections.IEnumerator HideButton()
 	{
-		Transform Buttons = _Singleton<_MainScene_1_Data>._Instance.Button_Option.transform.parent;
+		Transform Buttons = _MainScene_1_Data._Instance.Button_Option.transform.parent;
 		Transform Option = Buttons.GetChild(0);
 		Transform Skin = Buttons.GetChild(2);
 		Transform Custom = Buttons.GetChild(3);
@@ -188,7 +188,7 @@ public class _Main_Manager_1_Event : _Singleton<_Main_Manager_1_Event>
 		while (timer > 0)
 		{
 			// 화면 연출 초당 450를 이동한다.
-			float dTime = Time.unscaledDeltaTime * _Singleton<_Data>._Instance._Check_IsPaused();
+			float dTime = Time.unscaledDeltaTime * _Data._Instance._Check_IsPaused();
 			var movement = Vector3.right * Speed * dTime;
 			Option.localPosition -= movement;
 			RemoveAds.localPosition -= movement;
@@ -205,7 +205,7 @@ public class _Main_Manager_1_Event : _Singleton<_Main_Manager_1_Event>
 		// The main scene is switched off before the game view is initialised, so both are never
 		// active together.
 		MainScene.gameObject.SetActive(false);
-		_Singleton<_Manager_2_Sound>._Instance.RunBGM_Game();
+		_Manager_2_Sound._Instance.RunBGM_Game();
 		GameScene.gameObject.SetActive(true);
 		GameScene.InitSetting();
 
@@ -256,7 +256,7 @@ public class _Main_Manager_1_Event : _Singleton<_Main_Manager_1_Event>
 		timer_Fade = Time_Fade;
 
 		_SetJoysticPadOrder_Last();
-		_Singleton<_Manager_8_GoogleAnalytics>._Instance._LogEvent_Character_Play();
+		_Manager_8_GoogleAnalytics._Instance._LogEvent_Character_Play();
 
 		System.GC.Collect();
 	}

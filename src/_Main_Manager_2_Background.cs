@@ -31,21 +31,21 @@ public class _Main_Manager_2_Background : _Singleton<_Main_Manager_2_Background>
 		}
 
 		// Set new skin
-		Skin_Player = _Singleton<_Manager_1_Skin>._Instance.GetSkin_Player_BG();
+		Skin_Player = _Manager_1_Skin._Instance.GetSkin_Player_BG();
 
 		// Set position in menu
 		Skin_Player.transform.SetParent(Posi_SelectCharactor.transform);
 		// Sorting order 4 draws the player skin above the background, which uses -6.
 		Skin_Player.GetComponent<SpriteRenderer>().sortingOrder = 4;
 
-		int index = _Singleton<_Data>._Instance.SkinIndex_Player;
+		int index = _Data._Instance.SkinIndex_Player;
 		// Skin indices 0 and 1 copy the pose of the matching custom-menu slot and show only inside
 		// the mask.
 		if (index < 2)
 		{
 			Mask_SelectCharactor.SetActive(true);
 
-			GameObject slot = _Singleton<_Main_Manager_4_Object>._Instance._MainScene_Menu_Custom.GetComponent<_MainScene_Custom_0>()._Slots[index].transform.GetChild(2).GetChild(0).gameObject;
+			GameObject slot = _Main_Manager_4_Object._Instance._MainScene_Menu_Custom.GetComponent<_MainScene_Custom_0>()._Slots[index].transform.GetChild(2).GetChild(0).gameObject;
 			// The slot's UI position is divided by 100 to match the skin's local units.
 			Skin_Player.transform.localPosition = slot.transform.localPosition / 100f;
 			Skin_Player.transform.localEulerAngles = slot.transform.localEulerAngles;
@@ -84,7 +84,7 @@ public class _Main_Manager_2_Background : _Singleton<_Main_Manager_2_Background>
 		}
 
 		// Set Imges of icons with new skin value
-		int index = _Singleton<_Data>._Instance.SkinIndex_Player;
+		int index = _Data._Instance.SkinIndex_Player;
 		for (int i = 0; i < listImage_Player.Count; i++)
 		{
 			listImage_Player[i]._SetImage(index);
@@ -100,7 +100,7 @@ public class _Main_Manager_2_Background : _Singleton<_Main_Manager_2_Background>
 		}
 
 		// Set new skin
-		_Manager_1_Skin SkinManager = _Singleton<_Manager_1_Skin>._Instance;
+		_Manager_1_Skin SkinManager = _Manager_1_Skin._Instance;
 		Skin_BG = SkinManager.GetSkin_Stage();
 
 		// Set position in menu
@@ -109,7 +109,7 @@ public class _Main_Manager_2_Background : _Singleton<_Main_Manager_2_Background>
 		Skin_BG.GetComponent<SpriteRenderer>().sortingOrder = -6;
 
 		// The game BGM is restarted every time the stage skin changes.
-		_Singleton<_Manager_2_Sound>._Instance.RunBGM_Game();
+		_Manager_2_Sound._Instance.RunBGM_Game();
 
 		SetIcon_Stage();
 	}
@@ -130,7 +130,7 @@ public class _Main_Manager_2_Background : _Singleton<_Main_Manager_2_Background>
 		}
 
 		// Set Imges of icons with new skin value
-		int index = _Singleton<_Data>._Instance.SkinIndex_Stage;
+		int index = _Data._Instance.SkinIndex_Stage;
 		for (int i = 0; i < listImage_Stage.Count; i++)
 		{
 			listImage_Stage[i]._SetImage(index);

@@ -49,7 +49,7 @@ public class _Main_Manager_3_Popup : _Singleton<_Main_Manager_3_Popup>
 	{
 		if (Popup != null) Destroy(Popup);
 		Popup = Instantiate(Prefab_Popup_1_BuySkin);
-		Popup.GetComponent<_Popup_1_Agree_2_BuySkin>()._2_Setting(_Singleton<_Manager_1_Skin>._Instance.GetSkinValue_Player(index_Skin));
+		Popup.GetComponent<_Popup_1_Agree_2_BuySkin>()._2_Setting(_Manager_1_Skin._Instance.GetSkinValue_Player(index_Skin));
 		OpenPopup();
 	}
 	public void _OpenPopup_2_BonusStar_1_MainScene()
@@ -142,8 +142,8 @@ public class _Main_Manager_3_Popup : _Singleton<_Main_Manager_3_Popup>
 	/// </summary>
 	IEnumerator Coroutin_OpenPopup_Handler()
 	{
-		_Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Disable();
-		_Singleton<_Main_Manager_1_Event>._Instance.BlockTouch.color = Color.white;
+		_Main_Manager_1_Event._Instance._Event_Touch_Disable();
+		_Main_Manager_1_Event._Instance.BlockTouch.color = Color.white;
 		_isOpening = true;
 		while (Popup.transform.localScale.x < 1.0f)
 		{
@@ -198,8 +198,8 @@ public class _Main_Manager_3_Popup : _Singleton<_Main_Manager_3_Popup>
 			Popup.transform.localScale -= Vector3.one * 3f * Time.deltaTime;
 		}
 		Destroy(Popup);
-		_Singleton<_Main_Manager_1_Event>._Instance._Event_Touch_Enable();
-		_Singleton<_Main_Manager_1_Event>._Instance.BlockTouch.color = Color.clear;
+		_Main_Manager_1_Event._Instance._Event_Touch_Enable();
+		_Main_Manager_1_Event._Instance.BlockTouch.color = Color.clear;
 		Coroutine = null;
 	}
 }

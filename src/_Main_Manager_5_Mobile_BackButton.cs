@@ -8,21 +8,21 @@ public class _Main_Manager_5_Mobile_BackButton : MonoBehaviour
 		// connection dialog, then a popup, then a menu.
 		if (!Input.GetKeyDown(KeyCode.Escape)) return;
 
-		if (_Singleton<_Manager_9_CheckInternet>._Instance.Background != null && _Singleton<_Manager_9_CheckInternet>._Instance.Background.activeSelf)
+		if (_Manager_9_CheckInternet._Instance.Background != null && _Manager_9_CheckInternet._Instance.Background.activeSelf)
 		{
-			_Singleton<_Manager_9_CheckInternet>._Instance.Result = _Enum_Popup_Result._1_Exit;
+			_Manager_9_CheckInternet._Instance.Result = _Enum_Popup_Result._1_Exit;
 		}
-		else if (_Singleton<_Main_Manager_3_Popup>._Instance.Popup != null)
+		else if (_Main_Manager_3_Popup._Instance.Popup != null)
 		{
 			// Back presses during the grow animation are ignored.
-			if (!_Singleton<_Main_Manager_3_Popup>._Instance._isOpening)
+			if (!_Main_Manager_3_Popup._Instance._isOpening)
 			{
-				_Singleton<_Main_Manager_3_Popup>._Instance.Result = _Enum_Popup_Result._1_Exit;
+				_Main_Manager_3_Popup._Instance.Result = _Enum_Popup_Result._1_Exit;
 			}
 		}
-		else if (_Singleton<_MainScene_1_Data>._Instance.gameObject.activeSelf)
+		else if (_MainScene_1_Data._Instance.gameObject.activeSelf)
 		{
-			var menus = _Singleton<_Main_Manager_4_Object>._Instance;
+			var menus = _Main_Manager_4_Object._Instance;
 
 			if (menus == null) return;
 
@@ -44,12 +44,12 @@ public class _Main_Manager_5_Mobile_BackButton : MonoBehaviour
 				// open the exit prompt.
 				if (Time.timeScale == 0) return;
 
-				_Singleton<_Main_Manager_3_Popup>._Instance._OpenPopup_9_ExitGame();
+				_Main_Manager_3_Popup._Instance._OpenPopup_9_ExitGame();
 			}
 		}
 		else
 		{
-			var menus = _Singleton<_Game_Manager_1_Menu>._Instance;
+			var menus = _Game_Manager_1_Menu._Instance;
 
 			if (menus == null) return;
 

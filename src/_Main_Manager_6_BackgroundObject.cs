@@ -62,13 +62,13 @@ public class _Main_Manager_6_BackgroundObject : _Singleton<_Main_Manager_6_Backg
     /// </summary>
     private void _1_Check_StageIndex()
     {
-        if (stageIndex == _Singleton<_Data>._Instance.SkinIndex_Stage)
+        if (stageIndex == _Data._Instance.SkinIndex_Stage)
         {
             return;
         }
         Hierarchy_Penguin_Mask.SetActive(false);
         Hierarchy_Penguin_Water.SetActive(false);
-        stageIndex = _Singleton<_Data>._Instance.SkinIndex_Stage;
+        stageIndex = _Data._Instance.SkinIndex_Stage;
         // Only stage 3 shows the penguin mask; every other stage leaves both mask and water hidden
         // by the two lines above.
         if (stageIndex == 3)

@@ -10,7 +10,7 @@ public class _Title : _Image
 
     public override void _SetImage(int index)
     {
-        _Data _Instance = _Singleton<_Data>._Instance;
+        _Data _Instance = _Data._Instance;
         // The argument is ignored; the index comes only from language and skin, and unlisted
         // languages use the Korean block.
         index = 0;
