@@ -229,7 +229,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
 
             // Waits until a quarter of this wave is left. Example with Debug_Number 8: 2 * (4 + 8)
             // = 24 arrows gives a threshold of 6.
-            Number_Arrow_NextStage = (int)((float)Number_Arrow_NextStage * 0.25f);
+            Number_Arrow_NextStage = (int)(Number_Arrow_NextStage * 0.25f);
         }
 
         System.GC.Collect();
@@ -359,32 +359,32 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
         if ( PatternIndex == 1 )
         {
             // 남은 총알 갯수가 40%가 되면
-            Number_Arrow_NextStage = (int)((float)Number_Arrow_NextStage * 0.4f);
+            Number_Arrow_NextStage = (int)(Number_Arrow_NextStage * 0.4f);
         }
         else if ( PatternIndex == 5 )
         {
             // 남은 총알 갯수가 75%가 되면
-            Number_Arrow_NextStage = (int)( (float)Number_Arrow_NextStage * 0.75f );
+            Number_Arrow_NextStage = (int)( Number_Arrow_NextStage * 0.75f );
         }
         else if( PatternIndex == 7 )
         {
             // 남은 총알 갯수가 50%가 되면
-            Number_Arrow_NextStage = (int)( (float)Number_Arrow_NextStage * 0.5f );
+            Number_Arrow_NextStage = (int)( Number_Arrow_NextStage * 0.5f );
         }
         else if ( PatternIndex == 8 )
         {
             // 남은 총알 갯수가 50%가 되면
-            Number_Arrow_NextStage = (int)( (float)Number_Arrow_NextStage * 0.5f );
+            Number_Arrow_NextStage = (int)( Number_Arrow_NextStage * 0.5f );
         }
         else if ( PatternIndex == 12 )
         {
             // 남은 총알 갯수가 75%가 되면
-            Number_Arrow_NextStage = (int)( (float)Number_Arrow_NextStage * 0.75f );
+            Number_Arrow_NextStage = (int)( Number_Arrow_NextStage * 0.75f );
         }
         else
         {
             // 남은 총알 갯수가 25%가 되면
-            Number_Arrow_NextStage = (int)( (float)Number_Arrow_NextStage * 0.25f );
+            Number_Arrow_NextStage = (int)( Number_Arrow_NextStage * 0.25f );
         }
 
         if( PatternIndex == 2 )
@@ -491,14 +491,14 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
 
         // Lv 1 -> 0.05
         // Lv 5 -> 0.3
-        float Interval = 0.05f + 0.25f * ( ( (float)Lv - 1f ) / 4f );
+        float Interval = 0.05f + 0.25f * ( ( Lv - 1f ) / 4f );
         for ( int count = 0; count < 32; count++ )
         {
             if( count != 0 )
             {
                 // The gap shrinks over the run, by up to 0.1 s at Lv 5: 0.3 s at the start and 0.2
                 // s at the last shot.
-                float time_Remain = Interval - 0.1f * (((float)count - 1f)/30f) * ((float)Lv - 1f) / 4f;
+                float time_Remain = Interval - 0.1f * ((count - 1f)/30f) * (Lv - 1f) / 4f;
                 while ( time_Remain > 0 )
                 {
                     yield return delayTime( time_Remain, out time_Remain );
@@ -506,7 +506,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             }
             for ( int count2 = 1; count2 <= Lv; count2++ )
             {
-                CreateArrow( Quaternion.Euler( 0f, 0f, ( count2 - 1 ) * ( 360f / (float)Lv ) + ( index_Start + turn * count ) * -(360f / 32f) ) * Vector3.up * Distance, 5f, Vector3.zero, 0f );
+                CreateArrow( Quaternion.Euler( 0f, 0f, ( count2 - 1 ) * ( 360f / Lv ) + ( index_Start + turn * count ) * -(360f / 32f) ) * Vector3.up * Distance, 5f, Vector3.zero, 0f );
             }
         }
 
@@ -527,8 +527,8 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
 
         // At Lv 1 both speeds are 4.5. At Lv 5 the slow rings drop to 3 and the fast rings rise to
         // 6.
-        float Velo1 = 4.5f - 1.5f * ((float)( Lv - 1 ) / 4f);
-        float Velo2 = 4.5f + 1.5f * ((float)( Lv - 1 ) / 4f);
+        float Velo1 = 4.5f - 1.5f * (( Lv - 1 ) / 4f);
+        float Velo2 = 4.5f + 1.5f * (( Lv - 1 ) / 4f);
         for ( int count = 0; count < 4; count++ )
         {
             CreateArrow( Quaternion.Euler(0f, 0f, zRota_Start + count * 90 ) * Vector3.up * Distance, Velo1, Vector3.zero, 0f );
@@ -547,7 +547,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
         }
 
         // The gaps between rings are 0.8, 0.6 and 0.4 s at Lv 5, and stay at 0.8 s at Lv 1.
-        Interval -= 0.2f * ( (float)( Lv - 1 ) / 4f );
+        Interval -= 0.2f * ( ( Lv - 1 ) / 4f );
         time_Remain = Interval;
         while ( time_Remain > 0 )
         {
@@ -559,7 +559,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             CreateArrow( Quaternion.Euler( 0f, 0f, 22.5f + zRota_Start + count * 45 ) * Vector3.up * Distance, Velo1, Vector3.zero, 0f );
         }
 
-        Interval -= 0.2f * ( (float)( Lv - 1 ) / 4f );
+        Interval -= 0.2f * ( ( Lv - 1 ) / 4f );
         time_Remain = Interval;
         while ( time_Remain > 0 )
         {
@@ -580,11 +580,11 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
 
         // Lv 1 -> 2.5초
         // Lv 5 -> 1.5초
-        float moveTime = 2.5f - 1.0f * ( ( (float)Lv - 1f )/ 4f );
+        float moveTime = 2.5f - 1.0f * ( ( Lv - 1f )/ 4f );
 
         // 퍼져나가는 총알 갯수
         int ArrowNumber = 8;
-        float dAngle = 360f / (float)ArrowNumber;
+        float dAngle = 360f / ArrowNumber;
 
         // 퍼져나가는 형태 (기준점에서 dAngle / 2f 만큼 돌아가서 출발
         float zRota_Start = zRota_Target + dAngle / 2f;
@@ -595,7 +595,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             {
                 // Lv 1 -> 0.6 초
                 // Lv 5 -> 0.2 초
-                float time_Remain = 0.6f - 0.4f * ( (float)Lv - 1f) / 4f;
+                float time_Remain = 0.6f - 0.4f * ( Lv - 1f) / 4f;
                 while ( time_Remain > 0f )
                 {
                     yield return delayTime( time_Remain, out time_Remain );
@@ -603,7 +603,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             }
 
             // 기준점
-            Vector3 Target = Quaternion.Euler( 0f, 0f, zRota_Target ) * Vector3.up * Distance * ((float)count/3f) * ( 0.2f + 0.2f * ( (float)Lv - 1f ) / 4f );
+            Vector3 Target = Quaternion.Euler( 0f, 0f, zRota_Target ) * Vector3.up * Distance * (count/3f) * ( 0.2f + 0.2f * ( Lv - 1f ) / 4f );
             for (int ii = 0; ii < ArrowNumber; ii++)
             {
                 Vector3 Posi = Quaternion.Euler( 0f, 0f, zRota_Start + ii * dAngle ) * Vector3.up * Distance;
@@ -625,7 +625,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             {
                 // Lv 1 -> 2.0초
                 // Lv 5 -> 1.5초
-                float time_Remain = 2.0f - 0.5f * ((float)Lv - 1f) / 4f;
+                float time_Remain = 2.0f - 0.5f * (Lv - 1f) / 4f;
                 while ( time_Remain > 0 )
                 {
                     yield return delayTime( time_Remain, out time_Remain );
@@ -713,9 +713,9 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
 
             // 4 arrows per burst at Lv 1. At Lv 5 the bursts grow to 8, 9, 10 and 11. Number is at
             // least 4, so Number - 1 is never 0.
-            int Number = 4 + (int)( (float)( 4 + count ) * ( (float)Lv - 1 ) / 4f );
-            float Angle_Ori = 30f + 30f * ( (float)Lv - 1) / 4f;
-            float dAngle = Angle_Ori * 2f / (float)( Number - 1 );
+            int Number = 4 + (int)( ( 4 + count ) * ( Lv - 1 ) / 4f );
+            float Angle_Ori = 30f + 30f * ( Lv - 1) / 4f;
+            float dAngle = Angle_Ori * 2f / ( Number - 1 );
             float turn = -1f;
             if( Random.Range( 0, 2 ) == 1 ) { turn = 1f; }
             for ( int ii = 0; ii < Number; ii++ )
@@ -730,7 +730,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
                 }
                 // All arrows fly at 3.5 at Lv 1. At Lv 5 speed rises from 1.5 in the first burst
                 // to 3.5 in the last.
-                CreateArrow( Posi, 3.5f - 0.5f * ((float)Lv - 1f) + 2f * ((float)count/3f) * ((float)Lv - 1) / 4f, Target, turn *( Angle_Ori - dAngle * ii ) );
+                CreateArrow( Posi, 3.5f - 0.5f * (Lv - 1f) + 2f * (count/3f) * (Lv - 1) / 4f, Target, turn *( Angle_Ori - dAngle * ii ) );
             }
         }
 
@@ -742,7 +742,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
         float moveTime = 1.5f;
         // At Lv 1 the gap is 1.5 * 1.5 = 2.25 s. At Lv 5 moveTime shrinks by 0.133 per burst (1.5,
         // 1.367, 1.233, 1.1), and the gap shrinks with it.
-        float Interval = moveTime * ( 1.5f - 0.2f * ( (float)Lv - 1 ) / 4f);
+        float Interval = moveTime * ( 1.5f - 0.2f * ( Lv - 1 ) / 4f);
 
 
 
@@ -757,8 +757,8 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
                     yield return delayTime( time_Remain, out time_Remain );
                 }
 
-                moveTime -= 0.13333334f * ( (float)Lv - 1 ) / 4f;
-                Interval = moveTime * ( 1.5f - 0.2f * ( (float)Lv - 1 ) / 4f );
+                moveTime -= 0.13333334f * ( Lv - 1 ) / 4f;
+                Interval = moveTime * ( 1.5f - 0.2f * ( Lv - 1 ) / 4f );
             }
 
             int index_Start = Random.Range( 0, 32 );
@@ -802,13 +802,13 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             Vector3 Target = data.Player.transform.position;
             float turn = -1f;
             if ( Random.Range( 0, 2 ) == 1 ) { turn = 1f; }
-            float moveTime = 1.5f - (float)count * 0.25f;
+            float moveTime = 1.5f - count * 0.25f;
             // The first sweep always fires every 0.1 s. The third sweep at Lv 5 fires every 0.03
             // s.
-            float Interval = 0.1f - 0.07f * ( (float)count / 2f ) * (float)Lv / 5f;
+            float Interval = 0.1f - 0.07f * ( count / 2f ) * Lv / 5f;
             // Each sweep covers 540°, one and a half turns: 24 * 22.5°, 33 * 360/22 and 42 *
             // 360/28.
-            float dAngle = 360f / (float)( 16f + (float)count * 6f );
+            float dAngle = 360f / ( 16f + count * 6f );
             for ( int ii = 0; ii < 24 + count * 9; ii++ )
             {
                 if ( ii != 0 )
@@ -873,7 +873,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
     {
         // All Lv + 1 fans share a total of 1.5 s at Lv 1 or 2 s at Lv 5, so more fans means
         // shorter gaps.
-        float Interval = ( 1.5f + 0.5f * ( (float)Lv - 1) / 4f ) / ( Lv + 1 );
+        float Interval = ( 1.5f + 0.5f * ( Lv - 1) / 4f ) / ( Lv + 1 );
         float zRota = Random.Range( 0f, 360f );
         for ( int count = 0; count < Lv + 1; count++ )
         {
@@ -910,7 +910,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             {
                 // Gaps between arcs: 2 s at Lv 1. At Lv 5 they are 2, 1.5 and 1 s. Arcs cover 9 +
                 // 2 * (Lv + count) slots, from 11 up to 25.
-                float time_Remain = Interval - 1f * ( ( (float)count - 1f ) / 2f ) * ((float)Lv - 1) / 4f ;
+                float time_Remain = Interval - 1f * ( ( count - 1f ) / 2f ) * (Lv - 1) / 4f ;
                 while ( time_Remain > 0 )
                 {
                     yield return delayTime( time_Remain, out time_Remain );
@@ -938,7 +938,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
         {
             // Everything fires in one frame. A 12° step makes 30 arrows one full turn. Speed falls
             // from 6 to 1.5, so the spiral unrolls as it flies.
-            CreateArrow( Quaternion.Euler( 0f, 0f, zRota_Start + turn * ii * 12f ) * Vector3.up * Distance, 6f / ( 1f + 3f * ( (float)ii / (float)( ArrowNumber - 1 ) ) ), Vector3.zero, 0f );
+            CreateArrow( Quaternion.Euler( 0f, 0f, zRota_Start + turn * ii * 12f ) * Vector3.up * Distance, 6f / ( 1f + 3f * ( (float)ii / ( ArrowNumber - 1 ) ) ), Vector3.zero, 0f );
         }
         yield return null;
 
@@ -971,10 +971,10 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
 
             // 360 / ( ArrowNumber + 1 ) == 360 / ArrowNumber + 각 총알사이의 여백
             float Rota = ( index_Start + turn * ii ) * ( 360f / ( ( ArrowNumber + 1 ) * Divid ) );
-            float Velo = 6f / ( 4f - 3f * ( (float)ii / (float)( ArrowNumber - 1 ) ) );
-            for ( int jj = 0; jj < (float)Divid; jj++ )
+            float Velo = 6f / ( 4f - 3f * ( (float)ii / ( ArrowNumber - 1 ) ) );
+            for ( int jj = 0; jj < Divid; jj++ )
             {
-                CreateArrow( Quaternion.Euler( 0f, 0f, jj * 360f / (float)( Divid ) + Rota ) * Vector3.up * Distance, Velo, Vector3.zero, 0f );
+                CreateArrow( Quaternion.Euler( 0f, 0f, jj * 360f / Divid + Rota ) * Vector3.up * Distance, Velo, Vector3.zero, 0f );
             }
         }
 
@@ -1001,7 +1001,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             for ( int jj = -2; jj <= 2; jj++ )
             {
                 // The fan step is 30° at Lv 1 and 20° at Lv 5.
-                Arrows[index_Ready] = CreateArrow_Ready( Posi, 3f, Vector3.zero, ( 30f - 10f * ((float)Lv - 1f) / 4f ) * jj );
+                Arrows[index_Ready] = CreateArrow_Ready( Posi, 3f, Vector3.zero, ( 30f - 10f * (Lv - 1f) / 4f ) * jj );
                 index_Ready++;
                 if ( index_Ready % Number_Counting == 0 )
                 {
@@ -1035,7 +1035,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
         // or 66 arrows. Lv 5 gives 48 positions, or 144 arrows.
         float Number_Circle = 0.5f + 0.2f * Lv;
 
-        int Number_Total = ( (int)( (float)index_Max * Number_Circle ) ) * 3;
+        int Number_Total = ( (int)( index_Max * Number_Circle ) ) * 3;
         int Number_Counting = Number_Total / 30 + 2;
         _Game_Arrow_1_Data[] Arrows = new _Game_Arrow_1_Data[Number_Total];
         int index_Ready = 0;
@@ -1044,7 +1044,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
         int turn = 1 - 2 * Random.Range( 0, 2 );
         int index_turn = Random.Range( 1, 10 );
         float zRota = Random.Range( 0f, 360f );
-        float dzRota = 360f / ( (float)index_Max );
+        float dzRota = 360f / index_Max;
         float Speed = 0f;
         float dAngle = 0f;
         int index_Range = Number_Total / 3;
@@ -1062,8 +1062,8 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             Vector3 Posi = Quaternion.Euler( 0f, 0f, zRota ) * Vector3.up * Distance;
             // Speed rises from 4 to 8 across the sweep at Lv 5 and stays at 4 at Lv 1. The spread
             // of the three arrows shrinks from 45° toward 20° at Lv 5.
-            Speed = 4f + 4f * ( ( (float)Lv - 1 ) / 4f ) * ( (float)ii / (float)index_Range );
-            dAngle = 45f - 25f * ( (float)ii / (float)index_Range ) * ( (float)Lv - 1 ) / 4f;
+            Speed = 4f + 4f * ( ( Lv - 1 ) / 4f ) * ( (float)ii / index_Range );
+            dAngle = 45f - 25f * ( (float)ii / index_Range ) * ( Lv - 1 ) / 4f;
 
             for ( int jj = -1; jj <= 1; jj++ )
             {
@@ -1094,7 +1094,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             // stays at 0.2 s.
             if ( ii % 3 == 0 )
             {
-                Interval -= 0.15f * (1f/(float)index_Range) * ((float)Lv-1)/4f;
+                Interval -= 0.15f * (1f/index_Range) * (Lv-1)/4f;
                 float time_Remain = Interval;
                 while ( time_Remain > 0 )
                 {
@@ -1123,7 +1123,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             for ( int ii = -4; ii <= 4; ii++ )
             {
                 // Row speeds at Lv 1 run from about 2.27 to 4.4, and at Lv 5 from 2.8 to 9.2.
-                float Speed = 2f + 8f * ((float)( ii + 5 ) / 10f) * ( 1f + 2f * ( float )( Lv - 1 ) / 4f ) / 3f;
+                float Speed = 2f + 8f * (( ii + 5 ) / 10f) * ( 1f + 2f * ( Lv - 1 ) / 4f ) / 3f;
                 float dAngle = ( 4f + count * 4.5f ) * ii;
 
                 for ( int jj = -2; jj <= 2; jj++ )
@@ -1147,7 +1147,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
                 yield return delayTime( time_Remain, out time_Remain );
             }
         }
-        float Interval = 3f - 1.5f * ((float)Lv - 1) / 4f;
+        float Interval = 3f - 1.5f * (Lv - 1) / 4f;
         for ( int jj = 0; jj < Number_Total; jj++ )
         {
             float time_Remain = 0f;
@@ -1183,7 +1183,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             {
                 // Lv 1 -> 3.0초
                 // Lv 5 -> 2.0초
-                float time_Remain = 3f - 1f * ( (float)Lv - 1f ) / 4f;
+                float time_Remain = 3f - 1f * ( Lv - 1f ) / 4f;
                 while ( time_Remain > 0 )
                 {
                     yield return delayTime( time_Remain, out time_Remain );
@@ -1191,8 +1191,8 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
             }
 
             // Burst n converges on a random point at radius n to n + 1 from the center.
-            Vector3 Target = Quaternion.Euler( 0f, 0f, Random.Range( 0f, 360f ) ) * Vector3.up * Random.Range( (float)count, count + 1f );
-            float dAngle = 30f - 20f * ( (float)Lv - 1f ) / 4f;
+            Vector3 Target = Quaternion.Euler( 0f, 0f, Random.Range( 0f, 360f ) ) * Vector3.up * Random.Range( count, count + 1f );
+            float dAngle = 30f - 20f * ( Lv - 1f ) / 4f;
 
             for ( int ii = 0; ii < 24; ii++ )
             {
@@ -1201,7 +1201,7 @@ public class _Game_Manager_2_Arrow : _Singleton<_Game_Manager_2_Arrow>
                 // 출발지 Vector - 기준점 Vector = 거리 표시 Vector
                 // 거리 표시 Vector.magnitude = 출발지 Vector 와 기준점 Vector 의 이격거리
                 // 이격거리 / 이동시간 == 초당 이동거리
-                float Speed = ( Posi - Target ).magnitude / (2f - 1f * ( (float)Lv - 1 ) / 4f);
+                float Speed = ( Posi - Target ).magnitude / (2f - 1f * ( Lv - 1 ) / 4f);
 
                 // 화살발사 ( 출발지, 속도, 기준점, 회전각 )
                 CreateArrow( Posi, Speed, Target, dAngle );

@@ -48,20 +48,20 @@ public class _MainScene_3_Option : MonoBehaviour
         // The "Check" icon is shown when the sound is off.
         if (_Data._Instance.Enable_Effect)
         {
-            ((Image)Button_Effect.transform.Find("Check").GetComponent<Image>()).enabled = false;
+            Button_Effect.transform.Find("Check").GetComponent<Image>().enabled = false;
         }
         else
         {
-            ((Image)Button_Effect.transform.Find("Check").GetComponent<Image>()).enabled = true;
+            Button_Effect.transform.Find("Check").GetComponent<Image>().enabled = true;
         }
 
         if (_Data._Instance.Enable_BGM)
         {
-            ((Image)Button_BGM.transform.Find("Check").GetComponent<Image>()).enabled = false;
+            Button_BGM.transform.Find("Check").GetComponent<Image>().enabled = false;
         }
         else
         {
-            ((Image)Button_BGM.transform.Find("Check").GetComponent<Image>()).enabled = true;
+            Button_BGM.transform.Find("Check").GetComponent<Image>().enabled = true;
         }
 
         // Languages missing from this switch keep the default index 1, English.
@@ -161,7 +161,7 @@ public class _MainScene_3_Option : MonoBehaviour
 
         if (Button_Effect._CheckTouch())
         {
-            Image IconCheck = ((Image)Button_Effect.transform.Find("Check").GetComponent<Image>());
+            Image IconCheck = Button_Effect.transform.Find("Check").GetComponent<Image>();
 
             // The toggle's return value is the new state: true means on, so the check icon hides.
             if (data._Turn_Effect())
@@ -176,7 +176,7 @@ public class _MainScene_3_Option : MonoBehaviour
         }
         if (Button_BGM._CheckTouch())
         {
-            Image IconCheck = ((Image)Button_BGM.transform.Find("Check").GetComponent<Image>());
+            Image IconCheck = Button_BGM.transform.Find("Check").GetComponent<Image>();
 
             if (data._Turn_BGM())
             {
