@@ -148,8 +148,6 @@ public class _Game_Player_Update_1_ETC : MonoBehaviour
         }
         else if (Col.CompareTag("Arrow"))
         {
-            _Game_Arrow_1_Data Arrow = Col.GetComponent<_Game_Arrow_1_Data>();
-
             // Only one death sequence runs; further arrow contacts during it are ignored.
             if (Coroutine_Animation_PlayerDead != null)
             {

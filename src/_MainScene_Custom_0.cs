@@ -222,7 +222,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
                 if (!System.IO.File.Exists(path))
                     continue                          ;
 
-                byte[] textureBytes = System.IO.File.ReadAllBytes(path + "")
+                byte[] textureBytes = System.IO.File.ReadAllBytes(path)
                                                       ;
                 Texture2D texture = new Texture2D(1, 1)
                                                       ;
@@ -379,7 +379,7 @@ public class _MainScene_Custom_0 : MonoBehaviour
         if (Image_Picture.color != Color.clear) {
             byte[] Texture_PNG = Image_Picture.sprite.texture.EncodeToPNG()
                                                       ;
-            System.IO.File.WriteAllBytes(path + "", Texture_PNG)
+            System.IO.File.WriteAllBytes(path, Texture_PNG)
                                                       ; // 저장
         }
         else

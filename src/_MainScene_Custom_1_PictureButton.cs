@@ -5,7 +5,6 @@ using UnityEngine.UI;
 public class _MainScene_Custom_1_PictureButton 
                 : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
 {
-    private RectTransform Rect          = null        ;
     private Image         image         = null        ;
 
     private Vector2 touchPrev = Vector2.zero            ;
@@ -14,14 +13,7 @@ public class _MainScene_Custom_1_PictureButton
 
     private void Start()                              // 시작 시
     {
-        Rect            = GetComponent<RectTransform>()
-                                                      ;
         image           = GetComponent<Image>()       ;
-
-        Vector2 size    = Rect.rect.max - Rect.rect.min
-                                                      ;
-        size.x *= Rect.lossyScale.x                   ;
-        size.y *= Rect.lossyScale.y                   ;
     }
 
     private void Update()                             // 갱신

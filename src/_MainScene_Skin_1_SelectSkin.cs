@@ -44,8 +44,7 @@ public class _MainScene_Skin_1_SelectSkin : MonoBehaviour
         {
             indexRange = mSkin.Skin_Player.Length;
 
-            int Temp = _Data._Instance.SkinIndex_Player;
-            SetIndex_Selected(Temp);
+            SetIndex_Selected(_Data._Instance.SkinIndex_Player);
         }
         else
         {
@@ -64,8 +63,7 @@ public class _MainScene_Skin_1_SelectSkin : MonoBehaviour
 
         if (type == Type.Player)
         {
-            int Temp = _Data._Instance.SkinIndex_Player;
-            SetIndex_Selected(Temp);
+            SetIndex_Selected(_Data._Instance.SkinIndex_Player);
         }
         else
         {
@@ -330,7 +328,6 @@ public class _MainScene_Skin_1_SelectSkin : MonoBehaviour
             Vector3 PosiToAdd = listButton[0].transform.localPosition - new Vector3(Width, 0, 0);
 
             int indexToAdd = -1;
-            string tempName = listButton[0].transform.GetChild(0).name;
             for (int i = 0; i < indexRange; i++)
             {
                 if (i == listButton[0].index_Image)

@@ -104,7 +104,6 @@ public class _MainScene_Skin_2_DragButton : MonoBehaviour, IPointerDownHandler, 
             return;
         }
 
-        float cumulativeTime = data._GetTotalTime_inSec();
         NeedTime_ToOpenMap = _Manager_1_Skin._Instance.GetTime_ToOpenStage();
         if (NeedTime_ToOpenMap <= 0)
         {

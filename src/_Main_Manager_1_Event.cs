@@ -36,7 +36,7 @@ public class _Main_Manager_1_Event : _Singleton<_Main_Manager_1_Event>
 
 		BlockScreen.enabled = false;
 
-		canvas = GameObject.Find("Canvas").gameObject;
+		canvas = GameObject.Find("Canvas");
 	}
 
 	/// <summary>

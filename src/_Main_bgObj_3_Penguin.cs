@@ -54,7 +54,7 @@ public class _Main_bgObj_3_Penguin : _Main_BackgroundObject
 
         // Reads the current euler z, which is 0 to 360, so a leftover negative tilt reads near 360
         // and skips this step.
-        float zRota = TRF.transform.localEulerAngles.z;
+        float zRota = TRF.localEulerAngles.z;
         // Tilts at Angle degrees per second, so each swing takes a fixed time whatever Angle is: 1
         // s up, 1.5 s back to -Angle/2, 2 s to 1.5*Angle.
         while (zRota < Angle)

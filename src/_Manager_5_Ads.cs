@@ -61,9 +61,7 @@ public class _Manager_5_Ads : _Singleton<_Manager_5_Ads> {
 	public int Debug_Number_Fail_Video, Debug_Number_Success_Video;
 
 	public AdRequest _Request() {
-		AdRequest adRequest = null;
-		adRequest = new AdRequest.Builder().Build();
-		return adRequest;
+		return new AdRequest.Builder().Build();
 	}
 		AdRequest request_Banner, request_Inter;
 		public AdRequest request_Video;

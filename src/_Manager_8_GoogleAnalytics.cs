@@ -32,7 +32,6 @@ public class _Manager_8_GoogleAnalytics : _Singleton<_Manager_8_GoogleAnalytics>
 	public void _LogEvent_Character_Play() {
 		if(!_Manager_9_CheckInternet._Instance._CheckConnection() ) return;
 
-		string Character;
 			_Manager_1_Skin c = _Manager_1_Skin._Instance;
 			string result = "play ";
 			int index = _Data._Instance.SkinIndex_Player;
@@ -49,10 +48,8 @@ public class _Manager_8_GoogleAnalytics : _Singleton<_Manager_8_GoogleAnalytics>
 				result += c.Skin_Player[index].Name.Substring(7).ToLower();
 				break;
 			}
-			Character = result;
-		_LogEvent("Character", "Play", Character);
+		_LogEvent("Character", "Play", result);
 
-		string Background;
 			result = "theme ";
 			// A stage index outside 0 to 4 sends the bare "theme " label.
 			switch (_Data._Instance.SkinIndex_Stage) {
@@ -72,8 +69,7 @@ public class _Manager_8_GoogleAnalytics : _Singleton<_Manager_8_GoogleAnalytics>
 				result += "goldMt";
 				break;
 			}
-			Background = result;
-		_LogEvent("Background", "Play", Background);
+		_LogEvent("Background", "Play", result);
 	}
 
 	/// <summary>
