@@ -60,7 +60,7 @@ public class _Game_Player_Update_1_ETC : MonoBehaviour
         // buffer.
         if (Result[0].collider != null)
         {
-            Array.Clear(Result, 0, 100);
+            Array.Clear(Result, 0, Result.Length);
         }
         if (MainData.GameState == _Enum_GameState.PlayerDead)
         {

@@ -322,7 +322,7 @@ public class _MainScene_1_Data : _Singleton<_MainScene_1_Data>
         else
         {
             Button_RewardVideo.enabled = true;
-            Button_RewardVideo.Icon.color = new Color(255.0f / 255.0f, 255.0f / 255.0f, 255.0f / 255.0f, 255.0f / 255.0f);
+            Button_RewardVideo.Icon.color = Color.white;
             Timer_RewardVideo.gameObject.SetActive(false);
         }
     }

@@ -77,7 +77,7 @@ public class _Main_Manager_1_Event : _Singleton<_Main_Manager_1_Event>
 			Time.timeScale = 1;
 			// Alpha goes back to full before the image is disabled, so the next fade starts from
 			// black.
-			BlockScreen.color = new Color(0, 0, 0, 1);
+			BlockScreen.color = Color.black;
 			BlockScreen.enabled = false;
 
 			_SetJoysticPadOrder_2();

@@ -59,8 +59,8 @@ public class _Main_Manager_2_Background : _Singleton<_Main_Manager_2_Background>
 			// Scale
 			Skin_Player.transform.localScale = new Vector3(1.1347656f, 1.1705426f, 1);
 
-			Skin_Player.transform.localPosition = new Vector3(0, 0, 0);
-			Skin_Player.transform.localEulerAngles = new Vector3(0, 0, 0);
+			Skin_Player.transform.localPosition = Vector3.zero;
+			Skin_Player.transform.localEulerAngles = Vector3.zero;
 		}
 		SetIcon_Player();
 	}

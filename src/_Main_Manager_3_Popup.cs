@@ -35,7 +35,7 @@ public class _Main_Manager_3_Popup : _Singleton<_Main_Manager_3_Popup>
 		Result = _Enum_Popup_Result._0;
 		Popup.transform.SetParent(canvasTransform);
 		Popup.transform.SetAsLastSibling();
-		Popup.transform.localPosition = new Vector3(0, 0, 0);
+		Popup.transform.localPosition = Vector3.zero;
 		Popup.transform.localScale = Vector3.one * 0.1f;
 
 		// A popup still closing was destroyed above, so its close stops here.

@@ -105,7 +105,7 @@ public class _Main_Manager_6_BackgroundObject : _Singleton<_Main_Manager_6_Backg
             // does not drift the spawn rhythm.
             SpawnBird_timer -= SpawnBird_TimeInterval;
 
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < SpawnBird_Number; i++)
             {
                 GameObject Clone = Instantiate(Prefab_2_Bird);
                 float limit = 2;

@@ -29,7 +29,7 @@ public class _Main_bgObj_2_Dock : _Main_BackgroundObject
         Destination = Posi;
 
         // Faces the direction of travel.
-        if (Posi.x < transform.position.x) transform.localRotation = Quaternion.Euler(0, 0, 0);
+        if (Posi.x < transform.position.x) transform.localRotation = Quaternion.identity;
         else transform.localRotation = Quaternion.Euler(0, 180f, 0);
     }
 

@@ -17,7 +17,7 @@ public class _Main_bgObj_4_Light : _Main_BackgroundObject
         trf = transform;
 
         // Starts invisible so the first blink grows from nothing.
-        trf.localScale = Vector3.one * 0;
+        trf.localScale = Vector3.zero;
 
         StartCoroutine(Coroutine_Animation());
     }
@@ -43,7 +43,7 @@ public class _Main_bgObj_4_Light : _Main_BackgroundObject
                 yield return null;
                 trf.localScale -= Vector3.one * (Time.deltaTime / time_Blink);
             }
-            trf.localScale = Vector3.one * 0;
+            trf.localScale = Vector3.zero;
         }
     }
 }
