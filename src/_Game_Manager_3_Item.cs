@@ -101,7 +101,7 @@ public class _Game_Manager_3_Item : _Singleton<_Game_Manager_3_Item>
 		Other = Instantiate(mSkin.Prefab_SpriteRenderer);
 
 		Other.transform.localScale = _Game_Data._Instance.Player.Scale_Ori * 1.1f;
-		SpriteRenderer otehrSR = Other.GetComponent<SpriteRenderer>();
+		SpriteRenderer otherSR = Other.GetComponent<SpriteRenderer>();
 
 		// Picks a player skin from index 2 upward; if it matches the player's own skin it steps to
 		// the next, wrapping back to 2.
@@ -113,9 +113,9 @@ public class _Game_Manager_3_Item : _Singleton<_Game_Manager_3_Item>
 				index_Other = 2;
 		}
 
-		otehrSR.sprite = mSkin.Skin_Player[index_Other].Prefab_Sprite_Idle;
-		otehrSR.sortingOrder = 0;
-		otehrSR.maskInteraction = SpriteMaskInteraction.VisibleOutsideMask;
+		otherSR.sprite = mSkin.Skin_Player[index_Other].Prefab_Sprite_Idle;
+		otherSR.sortingOrder = 0;
+		otherSR.maskInteraction = SpriteMaskInteraction.VisibleOutsideMask;
 
 		RandomDirection = Quaternion.Euler(0, 0, UnityEngine.Random.Range(0.0f, 360.0f));
 		// Starts 1.5 units beyond the field radius, directly outward along the random angle.

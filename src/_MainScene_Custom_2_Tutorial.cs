@@ -22,7 +22,7 @@ public class _MainScene_Custom_2_Tutorial : MonoBehaviour
             _0_Enable_Tutorial()                      ; // 활성화
         }
         else { // 이미 진행한 적이 있다면
-            _1_Disalbe_Tutorial()                     ; // 비활성화
+            _1_Disable_Tutorial()                     ; // 비활성화
         }
     }
 
@@ -40,7 +40,7 @@ public class _MainScene_Custom_2_Tutorial : MonoBehaviour
         if (Tutorial_CheckTouch._CheckTouch()) {
             PlayerPrefs.SetString("Check_CustomTutorial", "Check_CustomTutorial")
                                                       ;
-            _1_Disalbe_Tutorial()                     ;
+            _1_Disable_Tutorial()                     ;
         }
     }
 
@@ -68,7 +68,7 @@ public class _MainScene_Custom_2_Tutorial : MonoBehaviour
         Tutorial_CheckTouch.gameObject.SetActive(true)
                                                       ;
     }
-    private void _1_Disalbe_Tutorial()                // 튜토리얼 비활성화
+    private void _1_Disable_Tutorial()                // 튜토리얼 비활성화
     {
         // 버튼 밝게
         image_Button_Exit.color = Color.white         ;

@@ -144,9 +144,9 @@ public class _MainScene_Skin_2_DragButton : MonoBehaviour, IPointerDownHandler, 
         if (ProgressBar.transform.parent.gameObject.activeSelf) return;
 
         float progressValue = 0;
-        int Catting = _Manager_1_Skin._Instance._Skin_StartIndex_Challenge;
+        int startIndex = _Manager_1_Skin._Instance._Skin_StartIndex_Challenge;
         // Skins below the challenge start index have no progress bar, except skin 0.
-        if (index_Image < Catting && index_Image != 0) return;
+        if (index_Image < startIndex && index_Image != 0) return;
         if (PlayerPrefs.HasKey(_Manager_1_Skin._Instance.Skin_Player[index_Image].Name)) return;
         
         if (index_Image == 0)
@@ -157,7 +157,7 @@ public class _MainScene_Skin_2_DragButton : MonoBehaviour, IPointerDownHandler, 
         }
         else
         {
-            switch(index_Image - Catting)
+            switch(index_Image - startIndex)
             {
                 default: progressValue = 0; break;
                 case 0: progressValue = 0; break;

@@ -81,11 +81,11 @@ public class _Main_Manager_6_BackgroundObject : _Singleton<_Main_Manager_6_Backg
     /// </summary>
     public void _2_Clear_Stage()
     {
-        _Main_BackgroundObject[] Array = FindObjectsOfType(typeof(_Main_BackgroundObject)) as _Main_BackgroundObject[];
+        _Main_BackgroundObject[] BackgroundObjects = FindObjectsOfType(typeof(_Main_BackgroundObject)) as _Main_BackgroundObject[];
 
-        for (int z = 0; z < Array.Length; z++)
+        for (int z = 0; z < BackgroundObjects.Length; z++)
         {
-            Destroy(Array[z].gameObject);
+            Destroy(BackgroundObjects[z].gameObject);
         }
     }
 

@@ -38,8 +38,8 @@ public class _Main_bgObj_2_Dock : _Main_BackgroundObject
         // Stays still until points are assigned.
         if (Point0 == Vector3.zero) return;
 
-        const float cons = 1f;
-        float speed = cons * Time.deltaTime;
+        const float MoveSpeed = 1f;
+        float speed = MoveSpeed * Time.deltaTime;
 
         Vector3 MoveDirection = Destination - transform.position;
 

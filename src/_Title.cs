@@ -10,35 +10,35 @@ public class _Title : _Image
 
     public override void _SetImage(int index)
     {
-        _Data _Instance = _Data._Instance;
+        _Data data = _Data._Instance;
         // The argument is ignored; the index comes only from language and skin, and unlisted
         // languages use the Korean block.
         index = 0;
 
-        if (_Instance.UserLanguage == SystemLanguage.Korean)
+        if (data.UserLanguage == SystemLanguage.Korean)
         {
             index = 0;
         }
-        else if (_Instance.UserLanguage == SystemLanguage.English)
+        else if (data.UserLanguage == SystemLanguage.English)
         {
             // Each language block spans five sprites, so SkinIndex_Stage must be 0 to 4 to stay
             // within its block.
             index = 5;
         }
-        else if (_Instance.UserLanguage == SystemLanguage.ChineseSimplified)
+        else if (data.UserLanguage == SystemLanguage.ChineseSimplified)
         {
             index = 10;
         }
-        else if (_Instance.UserLanguage == SystemLanguage.ChineseTraditional)
+        else if (data.UserLanguage == SystemLanguage.ChineseTraditional)
         {
             index = 15;
         }
-        else if (_Instance.UserLanguage == SystemLanguage.Japanese)
+        else if (data.UserLanguage == SystemLanguage.Japanese)
         {
             index = 20;
         }
 
-        index += _Instance.SkinIndex_Stage;
+        index += data.SkinIndex_Stage;
 
         // Fetched lazily, so the sprite can be set before Awake-time lookups.
         if (image == null) image = GetComponent<Image>();

@@ -90,12 +90,12 @@ public class _Value : MonoBehaviour
 
     private void CreateNumber(int index)
     {
-        var Object = Instantiate(Prefab_NumberBoard);
-        Object.transform.SetParent(transform);
-        Object.transform.localPosition = Vector3.zero;
-        Object.transform.localScale = Vector3.one;
+        var NumberBoard = Instantiate(Prefab_NumberBoard);
+        NumberBoard.transform.SetParent(transform);
+        NumberBoard.transform.localPosition = Vector3.zero;
+        NumberBoard.transform.localScale = Vector3.one;
 
-        var image = Object.GetComponent<Image>();
+        var image = NumberBoard.GetComponent<Image>();
         image.sprite = Prefabs_Sprite_Number[index];
         image.SetNativeSize();
 
