@@ -1,4 +1,4 @@
-// Job 13 (background per stage).
+// The background of each stage.
 using System.Collections.Generic;
 using System.Linq;
 using StandIn;

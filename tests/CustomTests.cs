@@ -1,4 +1,4 @@
-// Job 9 (custom picture).
+// The custom picture.
 using System.IO;
 using StandIn;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The progress rules that the jobs rest on, through the real _Data on the main scene.
+// The progress rules that the game rests on, through the real _Data on the main scene.
 using UnityEngine;
 using Xunit;
 

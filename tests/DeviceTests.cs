@@ -1,4 +1,4 @@
-// Jobs 11 (back key), 14 (narrow screen) and 16 (pattern debug panel).
+// The back key, a narrow screen and the pattern debug panel.
 using System;
 using StandIn;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 5 (game-over actions) and 6 (pause).
+// The game-over actions and the pause.
 using System.IO;
 using System.Linq;
 using StandIn;

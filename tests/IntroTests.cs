@@ -1,4 +1,4 @@
-// Job 1 (intro), and the main screen's buttons.
+// The intro, and the main screen's buttons.
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;

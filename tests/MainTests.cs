@@ -1,4 +1,4 @@
-// Jobs 2 (main screen), 15 (progress kept) and 17 (analytics and sign-in).
+// The main screen, progress kept, and analytics and sign-in.
 using System.Linq;
 using StandIn;
 using UnityEngine;

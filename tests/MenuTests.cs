@@ -1,4 +1,4 @@
-// Jobs 7 (options), 10 (remove ads and free stars) and 12 (offline).
+// The options, remove ads and free stars, and offline.
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Jobs 3 (a run) and 4 (death and game over).
+// A run, and death with the game over.
 using System.Linq;
 using StandIn;
 using UnityEngine;

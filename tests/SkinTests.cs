@@ -1,4 +1,4 @@
-// Job 8 (skin menu).
+// The skin menu.
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
