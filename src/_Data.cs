@@ -37,7 +37,9 @@ public class _Data : _Singleton<_Data> {
 		base.Awake();
 
 		Application.targetFrameRate = 60;
-	}	void Start() {
+	}
+
+	void Start() {
 		// English is the fallback; only the four languages below override it.
 		_SetLanguage(SystemLanguage.English);
 		if(Application.systemLanguage == SystemLanguage.Korean) _SetLanguage(SystemLanguage.Korean);
@@ -309,7 +311,9 @@ public class _Data : _Singleton<_Data> {
 	private float timer_Display;
 	void Update() {
 		update_DisplayNumber();
-	}	void update_DisplayNumber() {
+	}
+
+	void update_DisplayNumber() {
 		if(Number_Star_Display >= Number_Star) {
 			Number_Star_Display = Number_Star;
 			timer_Display = 0;
